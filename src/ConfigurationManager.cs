@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Handlers receive the updated configuration object as their only argument.
+/// </summary>
+public delegate void ConfigUpdateHandler(YandexAppMetricaConfig config);

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Waypoint level data with the single zone to reach.
+/// </summary>
+public class LevelData_WaypointTarget : LevelData
+{
+    public WaypointTargetZone targetZone;
+}

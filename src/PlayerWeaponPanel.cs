@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no behaviour of its own beyond WindowPopup.
+/// </summary>
+public class PlayerWeaponPanel : WindowPopup
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// None is zero, the default for an unset field.
+/// </summary>
+public enum TypeHud
+{
+    None,
+    Increasing,
+    Decreasing
+}
