@@ -61,7 +61,7 @@ public class BaseItem
         get {
             return AvaibleLevelCondition() && IsLocked() && ScoreManager.HasScore(priceUnlock) && !PlayerPrefsX.GetBool("HighLightlater" + id, false);
         }
-        set { PlayerPrefsX.GetBool("HighLightlater" + id, value); }
+        set { PlayerPrefsX.SetBool("HighLightlater" + id, !value); }
     }
 
     public bool IsGrenadeInventory() {

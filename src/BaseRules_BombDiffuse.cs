@@ -148,8 +148,7 @@ public class BaseRules_BombDiffuse : BaseRules {
     public void OnDiffuseBomb(BombDiffuseTarget bombDiffuse)
     {
         counterLevel.countBomb_Diffuse++;
-        // Unregisters this rules object's own transform, not the defused bomb's.
-        Singleton<MinimapManager>.Instance.UnregisterMarker(transform);
+        Singleton<MinimapManager>.Instance.UnregisterMarker(bombDiffuse.transform);
 
         topMenu.UpdateInfo(counterLevel.countBomb_Diffuse, targetBombDiffuse);
 

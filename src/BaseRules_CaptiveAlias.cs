@@ -158,7 +158,7 @@ public class BaseRules_CaptiveAlias : BaseRules
         if (uncapitiveAlias >= totalCapitiveAlias && level.OnSaveAllAliased != null)
         {
             isAllAliasesUncapitive = true;
-            level.OnSaveAllAliased();
+            level.OnSaveAllAliased.Invoke();
         }
     }
 

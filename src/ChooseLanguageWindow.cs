@@ -1,5 +1,3 @@
-using Assets.LoaderUI;
-using SimpleJSON;
 using SmartLocalization;
 using UnityEngine;
 using UnityEngine.UI;

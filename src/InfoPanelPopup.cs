@@ -1,8 +1,4 @@
-using Assets.LoaderUI;
-using Boomlagoon.JSON;
 using CyneVik.GameConstructor;
-using CyneVik.InAppPurchase;
-using Inventory;
 using SmartLocalization;
 using UnityEngine;
 using UnityEngine.UI;

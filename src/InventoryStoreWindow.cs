@@ -1,13 +1,6 @@
 using SmartLocalization;
-using CyneVik.InAppPurchase;
 using UnityEngine;
 using UnityEngine.UI;
-
-[System.Serializable]
-public class StoreList
-{
-    public RectTransform container;
-}
 
 public class InventoryStoreWindow : WindowPopup
 {

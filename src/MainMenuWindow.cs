@@ -1,5 +1,4 @@
 using System;
-using Assets.LoaderUI;
 using CyneVik;
 using CyneVik.Ads;
 using CyneVik.GameConstructor;

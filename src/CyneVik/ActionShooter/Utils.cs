@@ -101,7 +101,7 @@ namespace CyneVik.ActionShooter
             return new Rect(topLeft, sizeDelta);
         }
 
-        public static void ClearTransform(Transform parentTransform)
+        public static void ClearTransform(this Transform parentTransform)
         {
             // Children are copied to a list first because destroying them while iterating the
             // transform would change the sequence.
