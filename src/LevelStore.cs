@@ -24,7 +24,7 @@ public class LevelStoreData
     public LanguageDescription[] languageDescriptions;
 
     // Get text of description level for current language
-    public string GetDescription(bool isFull)
+    public string GetDescription(bool isFull = false)
     {
         // Uses the saved language code, falling back to "en"; it does not ask the localization
         // manager.

@@ -38,8 +38,8 @@ public class SocialManager : MonoBehaviour
                 PlayerPrefsX.SetInt(COUNT_STARTING_APP, countStartingApp);
             }
 
-            // Written only inside the branch where it is already true.
-            PlayerPrefsX.SetBool("RUN_GAME", true);
+            // Cleared once counted, so returning to the menu in the same run is not another launch.
+            PlayerPrefsX.SetBool("RUN_GAME", false);
         }
     }
 

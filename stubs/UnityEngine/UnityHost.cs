@@ -88,7 +88,6 @@ namespace UnityEngine
             Memory.Clear();
             Errors.Clear();
             QuitRequested = false;
-            Remembered = null;
         }
     }
 }
