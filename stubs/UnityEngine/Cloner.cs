@@ -18,6 +18,7 @@ namespace UnityEngine
             var src = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var root = CreateTree(src, map);
+            root.name = src.name + "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component c) CopyFields(c, pair.Value, c.GetType(), map);
 
