@@ -91,7 +91,7 @@ namespace Host
 
             var mainMenu = Node(canvas, "MainMenuWindow").AddComponent<MainMenuWindow>();
             var social = Add<SocialManager>(mainMenu.transform, "Social");
-            social.containerVisibleButtons = Node(social.transform, "RateButtons");
+            social.containerVisibleButtons = Node(social.transform, "RateButtons", false);
             Button(social.containerVisibleButtons.transform, "Button_RateUs", social.Button_RateUs);
             Button(social.containerVisibleButtons.transform, "Button_MoreApps", social.Button_MoreApps);
             Button(social.transform, "Button_Leaderboard", social.Button_Leaderboard);

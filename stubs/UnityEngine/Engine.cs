@@ -344,8 +344,11 @@ namespace UnityEngine
         /// <summary>Every object not kept is destroyed, then the scene is built and woken as one.</summary>
         static void LoadSceneNow(int index)
         {
-            foreach (var go in s_Objects.ToArray())
-                if (!go.m_Destroyed && go.transform.m_Parent == null && !go.m_Kept) DestroyNow(go);
+            // As Unity unloads a scene: every OnDisable, then every OnDestroy, while all still exist.
+            var unloaded = s_Objects.FindAll(go => !go.m_Destroyed && go.transform.m_Parent == null && !go.m_Kept);
+            foreach (var go in unloaded) if (go.activeInHierarchy) Deactivate(go);
+            foreach (var go in unloaded) SendDestroy(go);
+            foreach (var go in unloaded) MarkDestroyed(go);
             var scene = s_Scenes[index];
             s_ActiveScene = new Scene(index, scene.name);
             UnityHost.Remember("scene", scene.name);
