@@ -8,11 +8,17 @@ public class GameOverWindow : WindowPopup
     public CompleteStatisticLinePrefab completeStatisticLinePrefab;
 
 
+    public override void CloseWindow()
+    {
+        base.CloseWindow();
+        Time.timeScale = 1f;
+    }
+
     public void Open(List<CompleteStatisticLineModel> statisticsLevel)
     {
         Singleton<SoundManager>.Instance.PlayLoseSound();
 
-        // Time stops before the window opens; nothing in this class sets it back to 1.
+        // Time stops before the window opens; CloseWindow sets it back to 1.
         Time.timeScale = 0;
         base.OpenWindow();
 

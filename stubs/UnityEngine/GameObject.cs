@@ -122,9 +122,10 @@ namespace UnityEngine
         }
 
         /// <summary>Calls every method of that name, of any access, on this object's MonoBehaviours;
-        /// a method without a parameter ignores the value.</summary>
+        /// a method without a parameter ignores the value. An inactive object gets no message.</summary>
         public void SendMessage(string methodName, object value = null)
         {
+            if (!activeInHierarchy) return;
             bool received = false;
             foreach (var c in m_Components.ToArray())
             {
