@@ -294,7 +294,7 @@ namespace Host
             go.AddComponent<MarkerMap>().typeMinimapMarker = marker;
             if (type != TypeNPC.Enemy) return ai;
             go.AddComponent<FollowerCroshair>();
-            var body = Object("Body", Vector3.zero, go.transform);
+            var body = Object("Body", go.transform.position, go.transform);
             ai.removeBody = body.AddComponent<RemoveBody>();
             ai.removeBody.enabled = false;
             ai.removeBody.chanceDrop = new[] { new ChanceDrop { drop = Prefabs.MoneyPickup, chance = 60 }, new ChanceDrop { drop = Prefabs.NonePickup, chance = 40 } };

@@ -344,16 +344,20 @@ namespace UnityEngine
         /// <summary>Every object not kept is destroyed, then the scene is built and woken as one.</summary>
         static void LoadSceneNow(int index)
         {
-            // As Unity unloads a scene: every OnDisable, then every OnDestroy, while all still exist.
-            var unloaded = s_Objects.FindAll(go => !go.m_Destroyed && go.transform.m_Parent == null && !go.m_Kept);
-            foreach (var go in unloaded) if (go.activeInHierarchy) Deactivate(go);
-            foreach (var go in unloaded) SendDestroy(go);
-            foreach (var go in unloaded) MarkDestroyed(go);
+            Unload(s_Objects.FindAll(go => !go.m_Destroyed && go.transform.m_Parent == null && !go.m_Kept));
             var scene = s_Scenes[index];
             s_ActiveScene = new Scene(index, scene.name);
             UnityHost.Remember("scene", scene.name);
             Build(scene.build);
             SceneManager.RaiseSceneLoaded(s_ActiveScene);
+        }
+
+        /// <summary>As Unity unloads a scene: every OnDisable, then every OnDestroy, while all still exist.</summary>
+        static void Unload(List<GameObject> roots)
+        {
+            foreach (var go in roots) if (go.activeInHierarchy) Deactivate(go);
+            foreach (var go in roots) SendDestroy(go);
+            foreach (var go in roots) MarkDestroyed(go);
         }
 
         /// <summary>Objects made inside build are woken only after it returns, as a loaded scene is.</summary>
@@ -371,8 +375,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            foreach (var go in s_Objects.ToArray())
-                if (!go.m_Destroyed && go.transform.m_Parent == null) DestroyNow(go);
+            Unload(s_Objects.FindAll(go => !go.m_Destroyed && go.transform.m_Parent == null));
             s_Objects.Clear();
             s_StartQueue.Clear();
             s_Deferred.Clear();
