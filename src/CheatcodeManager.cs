@@ -20,7 +20,7 @@ public class CheatcodeManager : SingletonPrefab<CheatcodeManager>
 
             for (int i = 0; i < LevelManager.Instance.GetCountLevelsBy(GameType.Campagin); i++)
             {
-                LevelManager.Instance.UnlockLevel(i);
+                LevelManager.Instance.UnlockLevel(GameType.Campagin, i);
             }
         }
     }
@@ -34,11 +34,9 @@ public class CheatcodeManager : SingletonPrefab<CheatcodeManager>
 
         if (Input.GetKeyUp(unlockAllLevels))
         {
-            // UnlockLevel uses the current GameType, so these keys land under whatever mode is
-            // active, not necessarily the campaign.
             for (int i = 0; i < LevelManager.Instance.GetCountLevelsBy(GameType.Campagin); i++)
             {
-                LevelManager.Instance.UnlockLevel(i);
+                LevelManager.Instance.UnlockLevel(GameType.Campagin, i);
             }
         }
 

@@ -28,7 +28,7 @@ public class MusicManager : Singleton<MusicManager>
             tracks = SingletonPrefab<GameConstructor>.Instance.musicMenu;
         }
 
-        m_audioSourceMain = SoundManager.NewAudioSource(this.gameObject, "Music", 500, 500, 1, null, true, false, false,
+        m_audioSourceMain = SoundManager.NewAudioSource(this.gameObject, "Music", 500, 500, 1, null, false, false, false,
             false);
         m_audioSourceMain.enabled = true;
         m_audioSourceMain.outputAudioMixerGroup = musicMixer;
