@@ -60,8 +60,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_Stopped = true; }
-
         public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
         /// <summary>Calls the named method after time seconds, then every repeatRate seconds, in scaled time.</summary>
@@ -69,8 +67,6 @@ namespace UnityEngine
         {
             Engine.AddInvoke(this, methodName, time, repeatRate);
         }
-
-        public void CancelInvoke() { Engine.CancelInvokes(this); }
     }
 
     public class YieldInstruction { }

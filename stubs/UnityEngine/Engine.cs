@@ -121,8 +121,6 @@ namespace UnityEngine
             if (m != null) Call(c, m, null);
         }
 
-        internal static bool HasMessage(Component c, string name) { return FindMessage(c.GetType(), name) != null; }
-
         /// <summary>An exception in a script is logged and the frame goes on, as in Unity.</summary>
         internal static object Call(object target, MethodInfo m, object[] args)
         {
