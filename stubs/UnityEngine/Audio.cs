@@ -49,7 +49,7 @@ namespace UnityEngine
             if (m_Clip == null) { m_Playing = false; return; }
             m_Playing = true;
             m_PlayStart = Time.unscaledTime;
-            UnityHost.Remember(m_Loop ? "music" : "sound", m_Clip.name);
+            UnityHost.Remember("sound", m_Clip.name);
         }
 
         public void PlayOneShot(AudioClip clip)
