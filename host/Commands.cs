@@ -180,6 +180,7 @@ namespace Host
             var t = go.transform;
             output.WriteLine(go.name + ": activeSelf " + go.activeSelf + ", activeInHierarchy " + go.activeInHierarchy + ", tag " + go.tag);
             output.WriteLine("  position " + t.position + ", rotation " + t.eulerAngles + ", localScale " + t.localScale);
+            if (t is RectTransform rt) output.WriteLine("  anchoredPosition " + rt.anchoredPosition + ", sizeDelta " + rt.sizeDelta);
             foreach (var c in go.GetComponents<Component>())
             {
                 if (c is Transform) continue;
