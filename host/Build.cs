@@ -50,7 +50,12 @@ namespace Host
         /// <summary>A hidden window, wired as its inspector would be.</summary>
         public static T Window<T>(Transform canvas, params (string field, int count)[] counts) where T : WindowPopup
         {
-            var window = Wire(Add<T>(canvas), counts);
+            return Hide(Wire(Add<T>(canvas), counts));
+        }
+
+        /// <summary>A window as the scene holds it before it is opened: its CanvasGroup hidden.</summary>
+        public static T Hide<T>(T window) where T : WindowPopup
+        {
             var group = window.GetComponent<CanvasGroup>();
             group.alpha = 0f;
             group.interactable = group.blocksRaycasts = false;

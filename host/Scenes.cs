@@ -154,14 +154,6 @@ namespace Host
             Node(parent, name).AddComponent<LocalizedText>().localizedKey = key;
         }
 
-        static T Hide<T>(T window) where T : WindowPopup
-        {
-            var group = window.GetComponent<CanvasGroup>();
-            group.alpha = 0f;
-            group.interactable = group.blocksRaycasts = false;
-            return window;
-        }
-
         static SoundManager Sound(GameObject managers)
         {
             var sound = managers.AddComponent<SoundManager>();

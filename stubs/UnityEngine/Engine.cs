@@ -34,9 +34,15 @@ namespace UnityEngine
         internal static void ComponentAdded(Component c)
         {
             if (c.gameObject.m_IsAsset) return;
+            Enqueue(c);
+            if (s_Deferring == 0 && c.gameObject.activeInHierarchy) AwakeAndEnable(c);
+        }
+
+        /// <summary>A new scene component waits for Start, and while a scene builds, for Awake too.</summary>
+        static void Enqueue(Component c)
+        {
             if (c is MonoBehaviour mb) s_StartQueue.Add(mb);
             if (s_Deferring > 0) s_Deferred.Add(c);
-            else if (c.gameObject.activeInHierarchy) AwakeAndEnable(c);
         }
 
         /// <summary>A cloned tree joins the scene: Awake and OnEnable at once when it is active.</summary>
@@ -44,10 +50,7 @@ namespace UnityEngine
         {
             if (root.m_IsAsset) return;
             foreach (var c in root.GetComponentsInChildren<Component>(true))
-            {
-                if (c is MonoBehaviour mb) s_StartQueue.Add(mb);
-                if (s_Deferring > 0) s_Deferred.Add(c);
-            }
+                Enqueue(c);
             if (s_Deferring == 0 && root.activeInHierarchy) Activate(root);
         }
 
