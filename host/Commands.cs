@@ -1,5 +1,5 @@
 // The typed commands that stand in for the screen and the touch input: show and inspect read
-// what is there; click, press, toggle, send, enter, set and key act, then a frame runs; wait
+// what is there; click, press, toggle, send, enter, exit, set and key act, then a frame runs; wait
 // runs frames.
 using System;
 using System.Collections.Generic;
@@ -33,10 +33,11 @@ namespace Host
                     case "wait": UnityHost.Run(Parse<float>(arg1)); return;
                     case "quit": Application.Quit(); return;
                     case "click": Click(arg1, rest); break;
-                    case "press": Find(arg1).GetComponent<Button>().onClick.Invoke(); break;
+                    case "press": Active(Find(arg1)).GetComponent<Button>().onClick.Invoke(); break;
                     case "toggle": Find(arg1).GetComponent<Toggle>().isOn = rest == "on"; break;
                     case "send": Find(arg1).SendMessage(rest.Split(' ')[0], Argument(rest.Split(' ', 2).ElementAtOrDefault(1))); break;
                     case "enter": Find(arg1).SendMessage("OnTriggerEnter", Find(rest).GetComponent<Collider>()); break;
+                    case "exit": Find(arg1).SendMessage("OnTriggerExit", Find(rest).GetComponent<Collider>()); break;
                     case "set": Set(arg1, rest); break;
                     case "key": UnityHost.Press((KeyCode)Enum.Parse(typeof(KeyCode), arg1, true)); break;
                     default: output.WriteLine("unknown command: " + parts[0]); return;
@@ -51,19 +52,30 @@ namespace Host
 
         // ---- finding things ----
 
-        /// <summary>An object by name, or by a path of names ("SettingsWindow/Button_Back") from an object
-        /// of the first name; active and visible ones first.</summary>
+        /// <summary>An object by name, or by a path of names ("SettingsWindow/Button_Back"), each found
+        /// below the one before; a name may take an index among the objects of that name ("SlotShop(Clone)#2"
+        /// for the third); active and visible ones first.</summary>
         public static GameObject Find(string path)
         {
-            var names = path.Split('/', 2);
-            var found = UnityHost.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>(true))
-                .Where(t => t.name == names[0])
-                .Select(t => names.Length > 1 ? t.Find(names[1]) : t)
-                .Where(t => t != null)
-                .OrderBy(t => t.gameObject.activeInHierarchy ? (Visible(t) ? 0 : 1) : 2)
-                .FirstOrDefault();
-            if (found == null) throw new ArgumentException("no object " + path);
-            return found.gameObject;
+            var names = path.Split('/');
+            var found = UnityHost.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>(true));
+            for (int i = 0; i < names.Length; i++)
+            {
+                if (i > 0) found = found.SelectMany(t => t.GetComponentsInChildren<Transform>(true).Where(c => c != t)).ToList();
+                var parts = names[i].Split('#');
+                found = found.Where(t => t.name == parts[0]);
+                if (parts.Length > 1) found = found.Skip(int.Parse(parts[1])).Take(1);
+            }
+            var first = found.OrderBy(t => t.gameObject.activeInHierarchy ? (Visible(t) ? 0 : 1) : 2).FirstOrDefault();
+            if (first == null) throw new ArgumentException("no object " + path);
+            return first.gameObject;
+        }
+
+        /// <summary>The object, if it can be touched: a hidden one can't.</summary>
+        static GameObject Active(GameObject go)
+        {
+            if (!go.activeInHierarchy) throw new ArgumentException(go.name + " is not active");
+            return go;
         }
 
         /// <summary>The component of that type name, preferring one in an open window.</summary>
@@ -89,14 +101,14 @@ namespace Host
 
         // ---- acting ----
 
-        void Click(string target, string arg)
+        void Click(string target, string args)
         {
             var dot = target.LastIndexOf('.');
             var component = FindComponent(target.Substring(0, dot));
+            var arg = args?.Split(' ', StringSplitOptions.RemoveEmptyEntries) ?? new string[0];
             var method = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-                .First(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == (arg == null ? 0 : 1));
-            var ps = method.GetParameters();
-            method.Invoke(component, ps.Length == 0 ? null : new[] { Convert(arg, ps[0].ParameterType) });
+                .First(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == arg.Length);
+            method.Invoke(component, method.GetParameters().Select((p, i) => Convert(arg[i], p.ParameterType)).ToArray());
         }
 
         void Set(string target, string value)
@@ -153,7 +165,14 @@ namespace Host
             var menu = UnityEngine.Object.FindObjectOfType<MenuManager>();
             output.WriteLine("state: " + (gameplay != null ? gameplay.gameState.ToString() : menu != null ? "menu " + menu.menuState : "-")
                 + ", time scale " + Time.timeScale.ToString(CultureInfo.InvariantCulture)
-                + ", coins " + ScoreManager.GetScore() + ", total score " + ScoreManager.GetTotalScore());
+                + ", coins " + ScoreManager.GetScore() + ", total score " + ScoreManager.GetTotalScore()
+                + ", soundVolume " + Mixer("soundVolume") + ", musicVolume " + Mixer("musicVolume")
+                + ", AudioListener.volume " + AudioListener.volume.ToString(CultureInfo.InvariantCulture));
+        }
+
+        static string Mixer(string name)
+        {
+            return Prefabs.Mixer.GetFloat(name, out var value) ? value.ToString(CultureInfo.InvariantCulture) : "-";
         }
 
         void Describe(Transform t, string indent)

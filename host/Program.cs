@@ -12,7 +12,7 @@ namespace Host
             UnityHost.Remembered += (kind, detail) => Console.WriteLine("[" + kind + "] " + detail);
             Game.Start();
             var commands = new Commands(Console.Out);
-            Console.WriteLine("Commands: show, inspect, click, press, toggle, send, enter, set, key, wait, quit.");
+            Console.WriteLine("Commands: show, inspect, click, press, toggle, send, enter, exit, set, key, wait, quit.");
             string line;
             while (!UnityHost.QuitRequested && (line = Console.ReadLine()) != null)
                 commands.Run(line);

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using CyneVik.ActionShooter;
 using CyneVik.Ads;
 using CyneVik.GameConstructor;
@@ -131,12 +132,32 @@ namespace Host
             windows.InventoryWindow = Hide(Wire(inventory));
 
             var info = Node(canvas, "InventoryItemInfoWindow").AddComponent<InventoryItemInfoWindow>();
-            info.gunInfoPanel = Wire(Add<ItemInfoView_Gun>(info.transform, "GunInfo"));
-            info.armorInfoPanel = Wire(Add<ItemInfoView_Armor>(info.transform, "ArmorInfo"));
-            info.greandeInfoPanel = Wire(Add<ItemInfoView_Grenade>(info.transform, "GrenadeInfo"));
+            info.gunInfoPanel = Parts(Wire(Add<ItemInfoView_Gun>(info.transform, "GunInfo")));
+            info.armorInfoPanel = Parts(Wire(Add<ItemInfoView_Armor>(info.transform, "ArmorInfo")));
+            info.greandeInfoPanel = Parts(Wire(Add<ItemInfoView_Grenade>(info.transform, "GrenadeInfo")));
             windows.InventoryItemInfoWindow = Hide(Wire(info));
             windows.InfoPanelPopup = Wire(Add<InfoPanelPopup>(canvas));
             menu.menuWindows = windows;
+        }
+
+        /// <summary>Puts each field's node under the part declared above it (unlockPart, lockPart,
+        /// conditionPart), which the panel's code shows and hides; a [Header] ends a part.</summary>
+        static T Parts<T>(T panel) where T : ItemInfoView
+        {
+            foreach (var type in new[] { typeof(ItemInfoView), typeof(T) })
+            {
+                Transform part = null;
+                foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).OrderBy(f => f.MetadataToken))
+                {
+                    if (f.GetCustomAttribute<HeaderAttribute>() != null) part = null;
+                    var value = f.GetValue(panel);
+                    if (f.Name.EndsWith("Part")) part = ((GameObject)value).transform;
+                    else if (part != null)
+                        foreach (var c in value is Component[] array ? array : new[] { value as Component })
+                            if (c != null) c.transform.SetParent(part, false);
+                }
+            }
+            return panel;
         }
 
         static Toggle LanguageToggle(ToggleGroup group, string name)
@@ -358,10 +379,11 @@ namespace Host
 
             var weather = Object("Weather", Vector3.zero).AddComponent<WeatherManager>();
             var rain = Object("RainContainer", Vector3.zero);
+            var follow = Object("FollowPart", Vector3.zero, rain.transform);
             var splash = Object("RainSplash", Vector3.zero, rain.transform).AddComponent<RainSplashPositioner>();
             splash.cam = data.fpsPlayer.transform.Find("MainCamera");
             splash.offset = 3f;
-            weather.weathers = new[] { new WeatherManager.WeatherData { weatherType = WeatherManager.WeatherType.Rain, container = rain, prefabWeather = Prefabs.Rain, followPart = splash.transform, offsetFollowPart = 5f } };
+            weather.weathers = new[] { new WeatherManager.WeatherData { weatherType = WeatherManager.WeatherType.Rain, container = rain, prefabWeather = Prefabs.Rain, followPart = follow.transform, offsetFollowPart = 5f } };
         }
 
         static void KillVip(LevelData_KillVip data)

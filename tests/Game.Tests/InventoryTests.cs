@@ -8,26 +8,6 @@ namespace Game.Tests
 {
     public class InventoryTests
     {
-        /// <summary>The inventory, opened from campaign level selection after those commands.</summary>
-        public static Session Inventory(params string[] before)
-        {
-            var session = Menu();
-            session.Run(before);
-            session.Run("click MainMenuWindow.Button_Campagin", "click SelectLevelWindow.Button_Inventory");
-            return session;
-        }
-
-        /// <summary>Presses a store row's info button; rows share one name, so no path reaches them.</summary>
-        public static void PressRow(Session session, string store, int index)
-        {
-            Get(store).transform.GetChild(index).GetComponent<SlotShop>().showItemInfoButton.onClick.Invoke();
-            session.Run("wait 0");
-        }
-
-        public static string Text(string path) { return Get<Text>(path).text; }
-
-        public static bool Active(string path) { return Get(path).activeSelf; }
-
         [Fact]
         public void J5_InventoryShowsEquipmentStatsAndHighlightsAffordableNewItems()
         {
@@ -95,10 +75,8 @@ namespace Game.Tests
                 Assert.Equal("2", Text("weightEquipsText"));
 
                 session.Run("click InventoryStoreWindow.Button_Back", "press Slot_Armor_Body");
-                PressRow(session, "Store_Armor_Body", 0);
-                session.Run("press ArmorInfo/equipTakeOffButton");
-                PressRow(session, "Store_Armor_Body", 1);
-                session.Run("press ArmorInfo/equipTakeOffButton");
+                session.Run("press Store_Armor_Body/SlotShop(Clone)#0/showItemInfoButton", "press ArmorInfo/equipTakeOffButton",
+                    "press Store_Armor_Body/SlotShop(Clone)#1/showItemInfoButton", "press ArmorInfo/equipTakeOffButton");
                 Assert.Equal(("25", "10"), (Text("armorPlayerText"), Text("weightEquipsText")));
 
                 session.Restart();
@@ -127,9 +105,10 @@ namespace Game.Tests
                 Assert.True(Remembered("sound: Buy") && Remembered("social: ReportProgress ACHIEVEMENT_TEST10_ID 20"));
                 Assert.True(Find<InventoryStoreWindow>().IsOpen);
 
-                PressRow(session, "Store_Main", 1);
+                session.Run("press Store_Main/SlotShop(Clone)#1/showItemInfoButton");
                 Assert.True(Active("GunInfo/conditionPart") && !Active("GunInfo/lockPart") && !Active("GunInfo/unlockPart"));
                 Assert.Equal("Available after mission 1", Text("GunInfo/descriptionCondText"));
+                Assert.Contains("buyButton is not active", session.Run("press GunInfo/buyButton"));
             }
         }
 

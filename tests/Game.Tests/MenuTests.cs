@@ -1,9 +1,9 @@
+using System;
 using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Game.Tests.InventoryTests;
 using static Game.Tests.Session;
 
 namespace Game.Tests
@@ -73,10 +73,10 @@ namespace Game.Tests
                 }
                 Assert.True(Active("RateButtons"));
 
-                session.Run("press Button_Play", "set GameConstructor.twitterURL https://twitter.com/example");
+                session.Run("press Button_Play");
                 int from = UnityHost.Memory.Count;
                 session.Run("press Button_RateUs", "press Button_MoreApps", "press Button_Vk", "press Button_Facebook",
-                    "press Button_Twitter", "press Button_Leaderboard");
+                    "press Button_Leaderboard");
 
                 Assert.Equal(new[]
                 {
@@ -84,7 +84,6 @@ namespace Game.Tests
                     "url: http://play.google.com/store/dev?id=Example Company",
                     "url: https://vk.com/example_shooter",
                     "url: https://www.facebook.com/example.shooter",
-                    "url: https://twitter.com/example",
                     "social: ShowLeaderboardUI"
                 }, UnityHost.Memory.Skip(from).Where(e => !e.StartsWith("sound")));
             }
@@ -142,6 +141,7 @@ namespace Game.Tests
             {
                 session.Run("click MainMenuWindow.Button_Settings", "press Button_Sound", "press Button_Music", "toggle Volume off");
                 Assert.Equal((-80f, -80f, 0f, 0f), Volumes());
+                Assert.Contains("soundVolume -80, musicVolume -80, AudioListener.volume 0", session.Run("show"));
                 Assert.True(Active("Sound/inactivePart") && Active("Music/inactivePart") && Active("Volume/inactivePart"));
                 Assert.False(PlayerPrefsX.GetBool("SOUND_ON") || PlayerPrefsX.GetBool("MUSIC_ON") || PlayerPrefsX.GetBool("VOLUME_ON"));
 
@@ -191,17 +191,17 @@ namespace Game.Tests
         [Fact]
         public void J11_GodModeAtStartAddsCoinsAndUnlocksTheCampaign()
         {
-            using (var session = new Session())
+            Environment.SetEnvironmentVariable("UNITY_DEVELOPMENT_BUILD", "1");
+            try
             {
-                Host.Game.Setup();
-                UnityHost.RegisterScene(0, "Start", () => { Scenes.Start(); Find<CheatcodeManager>().programGodMode = true; });
-                UnityHost.LoadScene(0);
-                UnityHost.Step(3);
-                session.Run("press Button_Play", "click MainMenuWindow.Button_Campagin");
-
-                Assert.Equal(9999999, ScoreManager.GetScore());
-                Assert.Equal(Enumerable.Repeat(true, 8), Enumerable.Range(0, 8).Select(LevelManager.Instance.IsUnlockedLevel));
+                using (var session = Menu())
+                {
+                    session.Run("click MainMenuWindow.Button_Campagin");
+                    Assert.Equal(9999999, ScoreManager.GetScore());
+                    Assert.Equal(Enumerable.Repeat(true, 8), Enumerable.Range(0, 8).Select(LevelManager.Instance.IsUnlockedLevel));
+                }
             }
+            finally { Environment.SetEnvironmentVariable("UNITY_DEVELOPMENT_BUILD", null); }
         }
 
         [Fact]

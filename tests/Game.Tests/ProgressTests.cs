@@ -4,7 +4,6 @@ using SmartLocalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Game.Tests.InventoryTests;
 using static Game.Tests.Session;
 
 namespace Game.Tests

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -62,6 +63,9 @@ namespace Game.Tests
 
                 session.Run("enter DoorTrigger PlayerCollider", "wait 0.3");
                 Assert.Equal(90f, DoorYaw, 2);
+
+                session.Run("exit DoorTrigger PlayerCollider", "wait 0.3");
+                Assert.Equal(0f, DoorYaw, 2);
             }
         }
 
@@ -205,10 +209,10 @@ namespace Game.Tests
         [InlineData(-5f, 60f, 0f, "0")]
         public void StaminaIsScaledToTheSliderRange(float stamina, float max, float value, string text)
         {
-            using (Level(GameType.Campagin, 0))
+            using (var session = Level(GameType.Campagin, 0))
             {
                 var view = Find<StaminaStatsView>();
-                view.OnChange(stamina, max);
+                session.Run(FormattableString.Invariant($"click StaminaStatsView.OnChange {stamina} {max}"));
                 Assert.Equal(value, view.staminaSlider.value, 2);
                 Assert.Equal(text, view.staminaTextValue.text);
             }

@@ -47,6 +47,15 @@ namespace Game.Tests
             return session;
         }
 
+        /// <summary>The inventory, opened from campaign level selection after those commands.</summary>
+        public static Session Inventory(params string[] before)
+        {
+            var session = Menu();
+            session.Run(before);
+            session.Run("click MainMenuWindow.Button_Campagin", "click SelectLevelWindow.Button_Inventory");
+            return session;
+        }
+
         /// <summary>Runs command lines as typed in the host; gives what they printed.</summary>
         public string Run(params string[] lines)
         {
@@ -67,6 +76,10 @@ namespace Game.Tests
         public static GameObject Get(string path) { return Commands.Find(path); }
 
         public static T Get<T>(string path) { return Commands.Find(path).GetComponent<T>(); }
+
+        public static string Text(string path) { return Get<UnityEngine.UI.Text>(path).text; }
+
+        public static bool Active(string path) { return Get(path).activeSelf; }
 
         public static bool Remembered(string entry) { return UnityHost.Memory.Contains(entry); }
 
