@@ -63,8 +63,8 @@ public class BaseRules_KillVip : BaseRules
                 {
                     counterLevel.countKilled_enemies++;
 
-                    // With an evacuation zone, only the VIP's death reveals it; without one, any
-                    // enemy kill requests Finish.
+                    // With an evacuation zone, the VIP's death reveals it; without one, it requests
+                    // Finish.
                     if (level.evacuationZone != null)
                     {
                         if (npc == level.vipPerson)
@@ -73,7 +73,7 @@ public class BaseRules_KillVip : BaseRules
                             level.evacuationZone.gameObject.SetActive(true);
                         }    
                     }
-                    else
+                    else if (npc == level.vipPerson)
                     {
                         Singleton<GameplayManager>.Instance.ChangeGameState(GameState.Finish);
                     }

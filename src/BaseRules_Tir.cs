@@ -102,6 +102,7 @@ public class BaseRules_Tir : BaseRules
     public override IEnumerator OnGameOver()
     {
         yield return new WaitForSeconds(Singleton<GameplayManager>.Instance.delayBeforeGameOver);
+        Singleton<BaseUIController>.Instance.InGameWindow.CloseWindow();
         Singleton<BaseUIController>.Instance.GameOverTutorialWindow.OpenWindow();
     }
 

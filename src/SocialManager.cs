@@ -41,6 +41,10 @@ public class SocialManager : MonoBehaviour
             // Cleared once counted, so returning to the menu in the same run is not another launch.
             PlayerPrefsX.SetBool("RUN_GAME", false);
         }
+        else
+        {
+            containerVisibleButtons.SetActive(PlayerPrefsX.GetInt(COUNT_STARTING_APP, 0) >= startingAppForRateUS);
+        }
     }
 
 	public void Button_RateUs()

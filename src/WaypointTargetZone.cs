@@ -6,6 +6,17 @@ using UnityEngine;
 /// </summary>
 public class WaypointTargetZone : MonoBehaviour
 {
+    // The minimap marker shows and hides with the zone.
+    void OnEnable()
+    {
+        GetComponent<MarkerMap>().IsShowing = true;
+    }
+
+    void OnDisable()
+    {
+        GetComponent<MarkerMap>().IsShowing = false;
+    }
+
     void OnTriggerEnter(Collider other)
     {
         if (other.CompareTag(GameTags.PLAYER) && Singleton<GameplayManager>.Instance.gameState == GameState.Play)

@@ -84,11 +84,13 @@ namespace Game.Tests
                 session.Run("send Guard ApplyDamage 100", "enter EvacuationZone Player");
                 Assert.Equal("0/1", TopText("TopMenu_KillVip(Clone)/infoText"));
                 Assert.False(Get("EvacuationZone").activeSelf);
+                Assert.Equal(0, Markers("Arrow_WeapontTarget(Clone)"));
                 Assert.Equal(GameState.Play, State);
 
                 session.Run("send Vip ApplyDamage 100");
                 Assert.Equal("Get to the evacuation point", TopText("TopMenu_KillVip(Clone)/infoText"));
                 Assert.True(Get("EvacuationZone").activeSelf);
+                Assert.Equal(1, Markers("Arrow_WeapontTarget(Clone)"));
                 Assert.Equal(GameState.Play, State);
 
                 session.Run("enter EvacuationZone Player", "wait 2.1");
@@ -141,10 +143,12 @@ namespace Game.Tests
                 Assert.Equal("1/2", TopText("TopMenu_BombPlant(Clone)/countText"));
                 Assert.Equal("00:44", TopText("TopMenu_BombPlant(Clone)/timeText"));
                 Assert.False(Get("EvacuationZone").activeSelf);
+                Assert.Equal(0, Markers("Arrow_WeapontTarget(Clone)"));
                 Assert.Equal(GameState.Play, State);
 
                 session.Run("send Bomb2 ActivateObject", "send Guard ApplyDamage 100");
                 Assert.True(Get("EvacuationZone").activeSelf);
+                Assert.Equal(1, Markers("Arrow_WeapontTarget(Clone)"));
                 session.Run("enter EvacuationZone Player", "wait 2.5");
                 Assert.True(Find<FinishWindow>().IsOpen);
                 Assert.Equal(2 * 10 + 10 + 80, ScoreManager.GetScore());
@@ -308,6 +312,7 @@ namespace Game.Tests
             {
                 session.Run("send Player ApplyDamage 100", "wait 2.1");
                 Assert.True(Find<GameOverTutorialWindow>().IsOpen);
+                Assert.False(Find<InGameWindow>().IsOpen);
                 Assert.True(Remembered("sound: Lose"));
             }
         }

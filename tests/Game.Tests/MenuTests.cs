@@ -86,6 +86,11 @@ namespace Game.Tests
                     "url: https://www.facebook.com/example.shooter",
                     "social: ShowLeaderboardUI"
                 }, UnityHost.Memory.Skip(from).Where(e => !e.StartsWith("sound")));
+
+                session.Run("click MainMenuWindow.Button_Tir", "wait 1", "click InGameWindow.Button_PauseGame", "click PauseWindow.Button_GoMenu", "wait 1");
+                Assert.True(Find<MainMenuWindow>().IsOpen);
+                Assert.True(Active("RateButtons"));
+                Assert.Equal(5, PlayerPrefsX.GetInt(SocialManager.COUNT_STARTING_APP));
             }
         }
 

@@ -103,9 +103,12 @@ namespace Game.Tests
         {
             using (var session = Level(GameType.Campagin, 1))
             {
-                session.Run("set LevelData_KillVip.evacuationZone null", "send Vip ApplyDamage 100", "wait 2.1");
+                session.Run("set LevelData_KillVip.evacuationZone null", "send Guard ApplyDamage 100", "wait 2.1");
+                Assert.Equal(GameState.Play, State);
+
+                session.Run("send Vip ApplyDamage 100", "wait 2.1");
                 Assert.True(Find<FinishWindow>().IsOpen);
-                Assert.Equal(10 + 60, ScoreManager.GetScore());
+                Assert.Equal(2 * 10 + 60, ScoreManager.GetScore());
             }
         }
 

@@ -81,6 +81,9 @@ namespace Game.Tests
 
         public static bool Active(string path) { return Get(path).activeSelf; }
 
+        /// <summary>How many markers of that name the minimap shows.</summary>
+        public static int Markers(string name) { return Get("Minimap/World").transform.Cast<Transform>().Count(t => t.name == name && t.gameObject.activeSelf); }
+
         public static bool Remembered(string entry) { return UnityHost.Memory.Contains(entry); }
 
         public static GameState State { get { return Find<GameplayManager>().gameState; } }
