@@ -157,7 +157,7 @@ namespace Host
         {
             foreach (var window in UnityEngine.Object.FindObjectsOfType<WindowPopup>())
             {
-                if (!window.IsOpen || !Visible(window.transform)) continue;
+                if (!Visible(window.transform)) continue;
                 output.WriteLine("[" + window.name + "]");
                 Describe(window.transform, "  ");
             }

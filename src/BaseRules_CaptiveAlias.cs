@@ -153,8 +153,8 @@ public class BaseRules_CaptiveAlias : BaseRules
         uncapitiveAlias++;
         topMenu.UpdateInfo_State1(uncapitiveAlias, totalCapitiveAlias);
 
-        // Freeing the last captive raises the all-freed flag only when a listener is attached to
-        // OnSaveAllAliased.
+        // Freeing the last captive raises the all-freed flag when the level has an OnSaveAllAliased
+        // event.
         if (uncapitiveAlias >= totalCapitiveAlias && level.OnSaveAllAliased != null)
         {
             isAllAliasesUncapitive = true;

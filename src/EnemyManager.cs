@@ -8,11 +8,6 @@ public class EnemyManager : Singleton<EnemyManager>
 {
     private readonly Dictionary<Transform, bool> markers = new Dictionary<Transform, bool>();
 
-    public Dictionary<Transform, bool> Markers
-    {
-        get { return markers; }
-    }
-
     public void RegisterMarker(Transform enemyTrans, bool isShowing)
     {
         markers[enemyTrans] = isShowing;

@@ -9,11 +9,6 @@ public class WindowPopup : MonoBehaviour
 {
     private CanvasGroup canvasGroup;
 
-    public bool IsOpen
-    {
-        get { return Group.alpha > 0f; }
-    }
-
     private CanvasGroup Group
     {
         get

@@ -40,13 +40,8 @@ namespace UnityEngine
         public static bool isDebugBuild { get { return Environment.GetEnvironmentVariable("UNITY_DEVELOPMENT_BUILD") == "1"; } }
 
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
 
-        public static void LogError(object message)
-        {
-            Console.Error.WriteLine("Error: " + message);
-            UnityHost.Errors.Add(message == null ? "null" : message.ToString());
-        }
+        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 
         public static void LogException(Exception exception) { LogError(exception); }
     }

@@ -11,9 +11,6 @@ namespace UnityEngine
         public AudioClip() { }
 
         public float length { get => m_Length; set => m_Length = value; }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
-            new AudioClip { name = name, length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
     }
 
     public class AudioSource : Behaviour
@@ -56,8 +53,6 @@ namespace UnityEngine
         {
             if (clip != null) UnityHost.Remember("sound", clip.name);
         }
-
-        public void Stop() { m_Playing = false; }
     }
 
     public class AudioListener : Behaviour

@@ -16,11 +16,7 @@ namespace UnityEngine.Events
 
         public void RemoveAllListeners() { m_Listeners.Clear(); }
 
-        public int GetListenerCount() { return m_Listeners.Count; }
-
         protected void Add(Delegate d) { if (d != null) m_Listeners.Add(d); }
-
-        protected void Remove(Delegate d) { m_Listeners.Remove(d); }
 
         // Invoked over a copy, so a listener may add or remove listeners while it runs.
         protected Delegate[] Snapshot() { return m_Listeners.ToArray(); }
@@ -30,7 +26,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
 
         public void Invoke()
         {
@@ -43,7 +38,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
 
         public void Invoke(T0 arg0)
         {

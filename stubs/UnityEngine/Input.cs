@@ -15,7 +15,6 @@ namespace UnityEngine
     public struct Touch
     {
         public int fingerId { get; set; }
-        public Vector2 position { get; set; }
     }
 
     public static class Input
@@ -35,11 +34,7 @@ namespace UnityEngine
 
         internal static void EndFrame() { s_Pressed.Clear(); }
 
-        public static bool GetKey(KeyCode key) { return s_Pressed.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return s_Pressed.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_Pressed.Contains(key); }
-
-        public static int touchCount { get { return 0; } }
 
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
     }

@@ -69,9 +69,6 @@ namespace UnityEngine
 
     public class MeshCollider : Collider
     {
-        [SerializeField] private bool m_Convex;
-
-        public bool convex { get => m_Convex; set => m_Convex = value; }
         public override Bounds bounds => WorldBox(Vector3.zero, Vector3.one);
     }
 
@@ -79,16 +76,12 @@ namespace UnityEngine
     {
         [SerializeField] private bool m_IsKinematic;
         [SerializeField] private float m_Mass = 1f;
-        [SerializeField] private bool m_UseGravity = true;
-
-        // Sum of the forces asked for, in world space, for the host to read; nothing moves.
-        [NonSerialized] public Vector3 accumulatedForce;
 
         public bool isKinematic { get => m_IsKinematic; set => m_IsKinematic = value; }
         public float mass { get => m_Mass; set => m_Mass = value; }
-        public bool useGravity { get => m_UseGravity; set => m_UseGravity = value; }
 
-        public void AddRelativeForce(Vector3 force) { accumulatedForce += transform.rotation * force; }
+        // Nothing moves.
+        public void AddRelativeForce(Vector3 force) { }
     }
 
     public struct RaycastHit
@@ -101,8 +94,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static readonly HashSet<(Collider, Collider)> s_Ignored = new HashSet<(Collider, Collider)>();
-
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = ~(1 << 2))
         {
             hit = default;
@@ -144,14 +135,8 @@ namespace UnityEngine
             return true;
         }
 
-        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
-        {
-            if (ReferenceEquals(collider1, null) || ReferenceEquals(collider2, null)) return;
-            if (ignore) { s_Ignored.Add((collider1, collider2)); s_Ignored.Add((collider2, collider1)); }
-            else { s_Ignored.Remove((collider1, collider2)); s_Ignored.Remove((collider2, collider1)); }
-        }
-
-        internal static bool IsIgnored(Collider a, Collider b) => s_Ignored.Contains((a, b));
+        // No collisions are simulated, so there is nothing to ignore.
+        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
     }
 
     public struct LayerMask
@@ -165,6 +150,5 @@ namespace UnityEngine
         }
 
         public static int NameToLayer(string layerName) => layerName == null ? -1 : Array.IndexOf(s_Names, layerName);
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : "";
     }
 }

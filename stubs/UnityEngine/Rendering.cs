@@ -8,8 +8,6 @@ namespace UnityEngine
     {
         [SerializeField] private float m_FieldOfView = 60f;
 
-        public float fieldOfView { get => m_FieldOfView; set => m_FieldOfView = value; }
-
         public static Camera main
         {
             get
@@ -53,8 +51,6 @@ namespace UnityEngine
             foreach (var kv in source.m_Offsets) m_Offsets[kv.Key] = kv.Value;
         }
 
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-
         public void SetColor(string name, Color value) { m_Colors[name] = value; }
         public Color GetColor(string name) => m_Colors.TryGetValue(name, out Color c) ? c : default;
         public void SetTextureOffset(string name, Vector2 value) { m_Offsets[name] = value; }
@@ -91,16 +87,7 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        [SerializeField] private Texture2D m_Texture;
-        [SerializeField] private Rect m_Rect;
-
         public Sprite() { }
-
-        public Texture2D texture => m_Texture;
-        public Rect rect => m_Rect;
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { name = texture != null ? texture.name : "", m_Texture = texture, m_Rect = rect };
     }
 
     public class Texture2D : Object
@@ -121,7 +108,6 @@ namespace UnityEngine
         readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
 
         public void SetTrigger(string name) { m_Triggers.Add(name); }
-        public void ResetTrigger(string name) { m_Triggers.Remove(name); }
         public bool IsTriggerSet(string name) => m_Triggers.Contains(name);
         public void SetBool(string name, bool value) { m_Bools[name] = value; }
         public bool GetBool(string name) => m_Bools.TryGetValue(name, out bool b) && b;

@@ -19,7 +19,6 @@ namespace UnityEngine.EventSystems
         protected virtual void OnDisable() { if (ReferenceEquals(s_Current, this)) s_Current = null; }
 
         // There is no pointer here, so nothing is ever under it.
-        public bool IsPointerOverGameObject() => false;
         public bool IsPointerOverGameObject(int pointerId) => false;
     }
 }
@@ -30,19 +29,11 @@ namespace UnityEngine.UI
 
     public class VertexHelper
     {
-        int m_VertCount;
-        public int currentVertCount => m_VertCount;
-        public void Clear() { m_VertCount = 0; }
+        public void Clear() { }
     }
 
     public abstract class Graphic : UIBehaviour
     {
-        [SerializeField] private Color m_Color = Color.white;
-        [SerializeField] private bool m_RaycastTarget = true;
-
-        public virtual Color color { get => m_Color; set => m_Color = value; }
-        public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
-
         // Nothing is drawn, so there is no mesh or material to rebuild.
         public virtual void SetMaterialDirty() { }
         public virtual void SetVerticesDirty() { }
@@ -65,17 +56,11 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         [SerializeField] private Sprite m_Sprite;
-        [SerializeField] private float m_FillAmount = 1f;
 
         public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
-        public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
     }
 
-    public class Selectable : UIBehaviour
-    {
-        [SerializeField] private bool m_Interactable = true;
-        public bool interactable { get => m_Interactable; set => m_Interactable = value; }
-    }
+    public class Selectable : UIBehaviour { }
 
     public class Button : Selectable
     {
@@ -113,14 +98,10 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : UIBehaviour
     {
-        public bool allowSwitchOff;
-
         protected virtual void Start() { }
 
         public IEnumerable<Toggle> ActiveToggles() =>
             FindObjectsOfType<Toggle>().Where(t => t.isActiveAndEnabled && t.group == this && t.isOn);
-
-        public bool AnyTogglesOn() => ActiveToggles().Any();
     }
 
     public class Slider : Selectable
@@ -134,8 +115,7 @@ namespace UnityEngine.UI
 
         public SliderEvent onValueChanged { get => m_OnValueChanged ??= new SliderEvent(); set => m_OnValueChanged = value; }
 
-        // Changing a limit pulls the value back inside it, as Unity does.
-        public float minValue { get => m_MinValue; set { m_MinValue = value; this.value = m_Value; } }
+        // Changing the limit pulls the value back inside it, as Unity does.
         public float maxValue { get => m_MaxValue; set { m_MaxValue = value; this.value = m_Value; } }
 
         public float value

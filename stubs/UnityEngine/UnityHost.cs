@@ -20,7 +20,6 @@ namespace UnityEngine
 
         /// <summary>Each remembered event as "kind: detail", in order.</summary>
         public static readonly List<string> Memory = new List<string>();
-        public static readonly List<string> Errors = new List<string>();
         public static event Action<string, string> Remembered;
 
         public static void Remember(string kind, string detail)
@@ -86,7 +85,6 @@ namespace UnityEngine
             Resources.Reset();
             PlayerPrefs.Forget();
             Memory.Clear();
-            Errors.Clear();
             QuitRequested = false;
         }
     }

@@ -19,7 +19,7 @@ namespace Game.Tests
                 Assert.False(Active("Slot_Knife/highlightObj") || Active("Slot_Grenade/highlightObj"));
 
                 session.Run("press Slot_Main");
-                Assert.True(Find<InventoryStoreWindow>().IsOpen);
+                Assert.True(IsOpen(Find<InventoryStoreWindow>()));
                 Assert.True(Active("Store_Main"));
                 Assert.False(Active("Store_Knife") || Active("Store_Armor_Body"));
 
@@ -29,7 +29,7 @@ namespace Game.Tests
 
                 session.Run("click InventoryWindow.Button_Back");
                 Assert.Equal(MenuState.SelectLevel, Find<MenuManager>().menuState);
-                Assert.True(Find<SelectLevelWindow>().IsOpen);
+                Assert.True(IsOpen(Find<SelectLevelWindow>()));
             }
         }
 
@@ -50,7 +50,7 @@ namespace Game.Tests
                 Assert.True(knife.selectedPart.activeSelf && !knife.lockPart.activeSelf);
 
                 session.Run("press Store_Knife/SlotShop(Clone)/showItemInfoButton");
-                Assert.True(Find<InventoryItemInfoWindow>().IsOpen);
+                Assert.True(IsOpen(Find<InventoryItemInfoWindow>()));
                 Assert.True(Active("GunInfo") && !Active("ArmorInfo") && !Active("GrenadeInfo"));
                 Assert.Equal(("35", "0.5", "1", "Take off"), (Text("GunInfo/damageText"), Text("GunInfo/fireRateText"), Text("GunInfo/weightText"), Text("GunInfo/equipTakeOffTexts0")));
 
@@ -60,7 +60,7 @@ namespace Game.Tests
                 Assert.Equal(("15", "5", "500 $"), (Text("ArmorInfo/absorbProcentText"), Text("ArmorInfo/weightText"), Text("ArmorInfo/priceValueText")));
 
                 session.Run("click InventoryItemInfoWindow.Button_Back");
-                Assert.True(Find<InventoryStoreWindow>().IsOpen && Active("Store_Armor_Body"));
+                Assert.True(IsOpen(Find<InventoryStoreWindow>()) && Active("Store_Armor_Body"));
             }
         }
 
@@ -95,7 +95,7 @@ namespace Game.Tests
                 session.Run("press Slot_Main", "press Store_Main/SlotShop(Clone)/showItemInfoButton", "press GunInfo/buyButton");
                 Assert.Equal("Not enough money", Text("InfoPanelPopup/descriptionText"));
                 Assert.True(Get<Animator>("InfoPanelPopup/anim").IsTriggerSet("Show"));
-                Assert.True(Find<InventoryItemInfoWindow>().IsOpen);
+                Assert.True(IsOpen(Find<InventoryItemInfoWindow>()));
 
                 session.Run("key W", "press GunInfo/buyButton");
                 var shotgun = InventoryManager.Instance.GetBaseItem(InGameItemType.Shotgun);
@@ -103,7 +103,7 @@ namespace Game.Tests
                 Assert.False(shotgun.IsLocked());
                 Assert.True(InventoryManager.Instance.IsEquip(shotgun));
                 Assert.True(Remembered("sound: Buy") && Remembered("social: ReportProgress ACHIEVEMENT_TEST10_ID 20"));
-                Assert.True(Find<InventoryStoreWindow>().IsOpen);
+                Assert.True(IsOpen(Find<InventoryStoreWindow>()));
 
                 session.Run("press Store_Main/SlotShop(Clone)#1/showItemInfoButton");
                 Assert.True(Active("GunInfo/conditionPart") && !Active("GunInfo/lockPart") && !Active("GunInfo/unlockPart"));

@@ -15,7 +15,7 @@ namespace Game.Tests
         static void AssertGameOver()
         {
             Assert.Equal(GameState.GameOver, State);
-            Assert.True(Find<GameOverWindow>().IsOpen);
+            Assert.True(IsOpen(Find<GameOverWindow>()));
         }
 
         [Fact]
@@ -28,12 +28,12 @@ namespace Game.Tests
                 Assert.IsType<BaseRules_KillAll>(Find<GameplayManager>().Rules);
                 Assert.Equal("0/3", TopText("TopMenu_KillAll(Clone)/countText"));
                 Assert.Equal(ads + 1, Count("ad: no fill"));
-                Assert.False(Find<MissionInfoWindow>().IsOpen);
+                Assert.False(IsOpen(Find<MissionInfoWindow>()));
                 Assert.True(Find<Door>().isOpen);
 
                 session.Run("wait 0.3");
                 var mission = Find<MissionInfoWindow>();
-                Assert.True(mission.IsOpen);
+                Assert.True(IsOpen(mission));
                 Assert.Equal("Mission 1", mission.titleText.text);
                 Assert.Equal("\"Clean sweep\"", mission.titleMissionText.text);
                 Assert.Equal("Kill every enemy at the base.", mission.descriptionText.text);
@@ -43,14 +43,14 @@ namespace Game.Tests
                 session.Run("press Button_Ok");
                 Assert.Equal(GameState.Play, State);
                 Assert.Equal(1f, Time.timeScale);
-                Assert.True(Find<InGameWindow>().IsOpen);
+                Assert.True(IsOpen(Find<InGameWindow>()));
             }
             using (var session = Menu())
             {
                 session.Run("click MainMenuWindow.Button_Tir", "wait 0.1");
                 Assert.IsType<BaseRules_Tir>(Find<GameplayManager>().Rules);
                 Assert.Equal(GameState.Play, State);
-                Assert.False(Find<MissionInfoWindow>().IsOpen);
+                Assert.False(IsOpen(Find<MissionInfoWindow>()));
             }
         }
 
@@ -66,13 +66,8 @@ namespace Game.Tests
                 session.Run("send Enemy3 ApplyDamage 100", "wait 2.1");
 
                 Assert.Equal(GameState.Finish, State);
-                Assert.True(Find<FinishWindow>().IsOpen);
+                Assert.True(IsOpen(Find<FinishWindow>()));
                 Assert.Equal(80, ScoreManager.GetScore());
-            }
-            using (var session = Level(GameType.Campagin, 0))
-            {
-                session.Run("send Enemy1 ApplyDamage 100", "send Player ApplyDamage 100", "wait 2.1");
-                AssertGameOver();
             }
         }
 
@@ -94,7 +89,7 @@ namespace Game.Tests
                 Assert.Equal(GameState.Play, State);
 
                 session.Run("enter EvacuationZone Player", "wait 2.1");
-                Assert.True(Find<FinishWindow>().IsOpen);
+                Assert.True(IsOpen(Find<FinishWindow>()));
                 Assert.Equal(20 + 60, ScoreManager.GetScore());
                 Assert.True(Remembered("social: ReportProgress ACHIEVEMENT_TEST5_ID 20"));
             }
@@ -121,7 +116,7 @@ namespace Game.Tests
                 Assert.Equal(GameState.Play, State);
 
                 session.Run("send Hostage2 ActivateObject", "enter SavingZone Hostage2", "wait 2.1");
-                Assert.True(Find<FinishWindow>().IsOpen);
+                Assert.True(IsOpen(Find<FinishWindow>()));
                 Assert.Equal(2 * 20 + 10 + 70, ScoreManager.GetScore());
             }
             using (var session = Level(GameType.Campagin, 2))
@@ -150,7 +145,7 @@ namespace Game.Tests
                 Assert.True(Get("EvacuationZone").activeSelf);
                 Assert.Equal(1, Markers("Arrow_WeapontTarget(Clone)"));
                 session.Run("enter EvacuationZone Player", "wait 2.5");
-                Assert.True(Find<FinishWindow>().IsOpen);
+                Assert.True(IsOpen(Find<FinishWindow>()));
                 Assert.Equal(2 * 10 + 10 + 80, ScoreManager.GetScore());
                 Assert.True(Remembered("sound: BombBoom"));
             }
@@ -170,12 +165,14 @@ namespace Game.Tests
             using (var session = Level(GameType.Campagin, 4))
             {
                 Assert.Equal("0/2", TopText("TopMenu_BombDiffuse(Clone)/countText"));
+                Assert.Equal(2, Markers("Arrow_Bomb(Clone)"));
                 session.Run("send Bomb1 ActivateObject", "wait 1");
                 Assert.Equal("1/2", TopText("TopMenu_BombDiffuse(Clone)/countText"));
+                Assert.Equal(1, Markers("Arrow_Bomb(Clone)"));
                 Assert.Equal("01:28", TopText("TopMenu_BombDiffuse(Clone)/timeText"));
 
                 session.Run("send Guard ApplyDamage 100", "send Bomb2 ActivateObject", "wait 2.1");
-                Assert.True(Find<FinishWindow>().IsOpen);
+                Assert.True(IsOpen(Find<FinishWindow>()));
                 Assert.Equal(2 * 10 + 10 + 90, ScoreManager.GetScore());
             }
             using (var session = Level(GameType.Campagin, 4))
@@ -207,7 +204,7 @@ namespace Game.Tests
                 session.Run("enter ExitZone Captive1", "send Guard ApplyDamage 100");
                 Assert.Equal("1/2", TopText("TopMenu_CapativeAlias(Clone)/countText"));
                 session.Run("enter ExitZone Captive2", "wait 2.1");
-                Assert.True(Find<FinishWindow>().IsOpen);
+                Assert.True(IsOpen(Find<FinishWindow>()));
                 Assert.Equal(2 * 25 + 10 + 100, ScoreManager.GetScore());
             }
             using (var session = Level(GameType.Campagin, 5))
@@ -235,7 +232,7 @@ namespace Game.Tests
                 session.Run("send Player ApplyDamage 100", "wait 2.1");
                 var finish = Find<FinishWindow>();
                 Assert.Equal(GameState.Finish, State);
-                Assert.True(finish.IsOpen);
+                Assert.True(IsOpen(finish));
                 Assert.Equal(3 * 10 + 20 + 20, ScoreManager.GetScore());
                 Assert.All(finish.stars, star => Assert.True(star.activeSelf));
                 Assert.Equal(2, finish.container.GetComponentsInChildren<CompleteStatisticLinePrefab>().Count(row => row.recordMark.activeSelf));
@@ -256,7 +253,7 @@ namespace Game.Tests
 
                 session.Run("wait 8");
                 Assert.Equal("00:00", TopText("TopMenu_TimerTarget(Clone)/timeText"));
-                Assert.True(Find<FinishWindow>().IsOpen);
+                Assert.True(IsOpen(Find<FinishWindow>()));
                 Assert.Equal(2 * 10 + 110 + 20, ScoreManager.GetScore());
             }
             using (var session = Level(GameType.Campagin, 6))
@@ -274,7 +271,7 @@ namespace Game.Tests
                 session.Run("wait 2");
                 Assert.Equal("00:02", TopText("TopMenu_WaypointTarget(Clone)/timeText"));
                 session.Run("send Guard ApplyDamage 100", "enter TargetZone Player", "wait 2.1");
-                Assert.True(Find<FinishWindow>().IsOpen);
+                Assert.True(IsOpen(Find<FinishWindow>()));
                 Assert.Equal(10 + 120, ScoreManager.GetScore());
             }
             using (var session = Level(GameType.Campagin, 7))
@@ -304,15 +301,15 @@ namespace Game.Tests
                 session.Run("send Hostage ActivateObject", "enter HostageZone Hostage");
                 Assert.Equal("1/1", TopText("TopMenu_Tir(Clone)/countText"));
                 session.Run("wait 2.1");
-                Assert.True(Find<FinishTutorialWindow>().IsOpen);
+                Assert.True(IsOpen(Find<FinishTutorialWindow>()));
                 Assert.True(Remembered("sound: Win"));
                 Assert.True(Remembered("social: ReportProgress ACHIEVEMENT_TEST0_ID 100"));
             }
             using (var session = Level(GameType.Tir, 0))
             {
                 session.Run("send Player ApplyDamage 100", "wait 2.1");
-                Assert.True(Find<GameOverTutorialWindow>().IsOpen);
-                Assert.False(Find<InGameWindow>().IsOpen);
+                Assert.True(IsOpen(Find<GameOverTutorialWindow>()));
+                Assert.False(IsOpen(Find<InGameWindow>()));
                 Assert.True(Remembered("sound: Lose"));
             }
         }

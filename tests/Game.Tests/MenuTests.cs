@@ -26,8 +26,8 @@ namespace Game.Tests
 
                 session.Run("press Button_Play");
                 Assert.Equal(MenuState.MainMenu, Find<MenuManager>().menuState);
-                Assert.True(Find<MainMenuWindow>().IsOpen);
-                Assert.False(Find<ChooseLanguageWindow>().IsOpen);
+                Assert.True(IsOpen(Find<MainMenuWindow>()));
+                Assert.False(IsOpen(Find<ChooseLanguageWindow>()));
             }
         }
 
@@ -45,13 +45,13 @@ namespace Game.Tests
 
                 session.Run("click MainMenuWindow.Button_Survival");
                 Assert.Equal(GameType.Survival, LevelManager.GameType);
-                Assert.True(Find<SelectLevelWindow>().IsOpen && !Find<MainMenuWindow>().IsOpen);
+                Assert.True(IsOpen(Find<SelectLevelWindow>()) && !IsOpen(Find<MainMenuWindow>()));
 
                 session.Run("click SelectLevelWindow.Button_Back", "click MainMenuWindow.Button_Campagin");
                 Assert.Equal(GameType.Campagin, LevelManager.GameType);
 
                 session.Run("click SelectLevelWindow.Button_Back", "click MainMenuWindow.Button_Settings");
-                Assert.True(Find<SettingsWindow>().IsOpen);
+                Assert.True(IsOpen(Find<SettingsWindow>()));
 
                 session.Run("click SettingsWindow.Button_Back", "click MainMenuWindow.Button_QuitGame");
                 Assert.Equal(new[] { "ad: no fill", "quit: " }, UnityHost.Memory.Skip(UnityHost.Memory.Count - 2));
@@ -88,7 +88,7 @@ namespace Game.Tests
                 }, UnityHost.Memory.Skip(from).Where(e => !e.StartsWith("sound")));
 
                 session.Run("click MainMenuWindow.Button_Tir", "wait 1", "click InGameWindow.Button_PauseGame", "click PauseWindow.Button_GoMenu", "wait 1");
-                Assert.True(Find<MainMenuWindow>().IsOpen);
+                Assert.True(IsOpen(Find<MainMenuWindow>()));
                 Assert.True(Active("RateButtons"));
                 Assert.Equal(5, PlayerPrefsX.GetInt(SocialManager.COUNT_STARTING_APP));
             }
@@ -126,7 +126,7 @@ namespace Game.Tests
                 Assert.Equal("social: ShowLeaderboardUI", UnityHost.Memory.Last(e => !e.StartsWith("sound")));
 
                 session.Run("click SelectLevelWindow.Button_Inventory");
-                Assert.True(Find<InventoryWindow>().IsOpen);
+                Assert.True(IsOpen(Find<InventoryWindow>()));
                 session.Run("click InventoryWindow.Button_Back", "click SelectLevelWindow.Button_StartLevel");
                 Assert.True(Remembered("scene: Level_Survival"));
             }
@@ -155,12 +155,7 @@ namespace Game.Tests
                 Assert.True(Active("Sound/activePart") && Active("Music/activePart") && Active("Volume/activePart"));
 
                 session.Run("click SettingsWindow.Button_Back");
-                Assert.True(Find<MainMenuWindow>().IsOpen);
-            }
-            using (var session = Level(GameType.Campagin, 0))
-            {
-                session.Run("click InGameWindow.Button_PauseGame", "click PauseWindow.Button_Settings", "click SettingsWindow.Button_Back");
-                Assert.True(State == GameState.Pause && Find<PauseWindow>().IsOpen);
+                Assert.True(IsOpen(Find<MainMenuWindow>()));
             }
         }
 

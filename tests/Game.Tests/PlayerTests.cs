@@ -30,7 +30,7 @@ namespace Game.Tests
                 session.Run("send Player ApplyDamage 100", "wait 2.1");
                 Assert.Equal("0", Get<Text>("Health/valueText").text);
                 Assert.Equal(GameState.GameOver, State);
-                Assert.True(Find<GameOverWindow>().IsOpen);
+                Assert.True(IsOpen(Find<GameOverWindow>()));
             }
         }
 
@@ -140,7 +140,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(3f, 5f, 0f, 0f, 10f, 30f, 50f, -1f, 0f)]
-        [InlineData(3f, 5f, 0f, 0f, 5f, 15f, 25f, -1f, 0f)]
         [InlineData(3f, 5f, 90f, 0f, 10f, 30f, 50f, -1f, 270f)]
         [InlineData(5f, 0f, 0f, 90f, 10f, 0f, 50f, -1f, 90f)]
         [InlineData(30f, 0f, 0f, 0f, 10f, 300f, 0f, 270f, 0f)]

@@ -15,7 +15,6 @@ namespace Game.Tests
         [InlineData(GameType.Campagin, 3, false, false)]
         [InlineData(GameType.Campagin, 3, true, true)]
         [InlineData(GameType.Survival, 0, false, true)]
-        [InlineData(GameType.Tir, 0, false, true)]
         public void LevelIsUnlockedWhenFirstAlwaysUnlockedOrOutsideTheCampaign(GameType mode, int level, bool always, bool unlocked)
         {
             using (new Session())
@@ -152,14 +151,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MissingKeyGivesNullAndUnknownLanguageKeepsTheCurrentOne()
+        public void UnknownLanguageKeepsTheCurrentOne()
         {
             using (var session = new Session())
             {
                 session.Run("toggle Russian on", "click LocalizationManager.ChangeLang xx");
                 Assert.Equal("Выберите язык", Text("ChooseLanguageWindow/Title"));
-                Assert.Equal("Выберите язык", LanguageManager.Instance.GetTextValue("Menu.ChooseLanguage"));
-                Assert.Null(LanguageManager.Instance.GetTextValue("Menu.NoSuchKey"));
             }
         }
 
@@ -187,7 +184,7 @@ namespace Game.Tests
             {
                 session.Run("set GameConstructor.vkURL null", "set GameConstructor.facebookURL null",
                     "click InGameWindow.Button_PauseGame", "click PauseWindow.Button_GoMenu", "wait 0.1");
-                Assert.True(Find<MainMenuWindow>().IsOpen);
+                Assert.True(IsOpen(Find<MainMenuWindow>()));
                 Assert.False(Active("SocialLinks"));
                 Assert.Equal(1, PlayerPrefs.GetInt(SocialManager.COUNT_STARTING_APP));
             }

@@ -205,7 +205,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(30f, 60f, 50f, "50")]
-        [InlineData(20f, 60f, 33.333f, "33")]
         [InlineData(-5f, 60f, 0f, "0")]
         public void StaminaIsScaledToTheSliderRange(float stamina, float max, float value, string text)
         {

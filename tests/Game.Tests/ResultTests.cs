@@ -17,7 +17,7 @@ namespace Game.Tests
         static void AssertMissionOpens(Session session, string title)
         {
             session.Run("wait 1.2");
-            Assert.True(Find<MissionInfoWindow>().IsOpen);
+            Assert.True(IsOpen(Find<MissionInfoWindow>()));
             Assert.Equal(title, Find<MissionInfoWindow>().titleText.text);
         }
 
@@ -29,8 +29,8 @@ namespace Game.Tests
                 var ads = Count("ad: no fill");
                 session.Run("send Player ApplyDamage 30", "send Enemy1 ApplyDamage 100", "send Enemy2 ApplyDamage 100", "send Enemy3 ApplyDamage 100", "wait 2.1");
                 var finish = Find<FinishWindow>();
-                Assert.True(finish.IsOpen);
-                Assert.False(Find<InGameWindow>().IsOpen);
+                Assert.True(IsOpen(finish));
+                Assert.False(IsOpen(Find<InGameWindow>()));
                 Assert.Equal(0f, Time.timeScale);
                 Assert.Equal(4, finish.stars.Count(star => star.activeSelf));
                 Assert.Equal(new[] { "Enemies killed 3", "Reward + 80$" }, Rows(finish.container).Skip(1));
@@ -50,7 +50,7 @@ namespace Game.Tests
                 AssertMissionOpens(session, "Mission 2");
                 Assert.True(Remembered("scene: Level_KillVip"));
                 session.Run("press Button_Ok", "key H", "wait 2.1", "press Button_GoMenu", "wait 0.1");
-                Assert.True(Find<MainMenuWindow>().IsOpen);
+                Assert.True(IsOpen(Find<MainMenuWindow>()));
                 Assert.Equal(1f, Time.timeScale);
             }
         }
@@ -63,8 +63,8 @@ namespace Game.Tests
                 var ads = Count("ad: no fill");
                 session.Run("send Enemy1 ApplyDamage 100", "send Player ApplyDamage 100", "wait 2.1");
                 var over = Find<GameOverWindow>();
-                Assert.True(over.IsOpen);
-                Assert.False(Find<InGameWindow>().IsOpen);
+                Assert.True(IsOpen(over));
+                Assert.False(IsOpen(Find<InGameWindow>()));
                 Assert.Equal(new[] { "Time", "Enemies killed 1" }, Rows(over.container).Select(row => row.StartsWith("Time ") ? "Time" : row));
                 Assert.True(Remembered("sound: Lose"));
                 Assert.Equal(ads + 1, Count("ad: no fill"));
@@ -73,7 +73,7 @@ namespace Game.Tests
                 session.Run("press Button_RestartLevel");
                 AssertMissionOpens(session, "Mission 1");
                 session.Run("press Button_Ok", "send Player ApplyDamage 100", "wait 2.1", "press Button_GoMenu", "wait 0.1");
-                Assert.True(Find<MainMenuWindow>().IsOpen);
+                Assert.True(IsOpen(Find<MainMenuWindow>()));
                 Assert.Equal(1f, Time.timeScale);
             }
         }
@@ -85,15 +85,15 @@ namespace Game.Tests
             {
                 session.Run("press Button_PauseGame");
                 Assert.Equal(GameState.Pause, State);
-                Assert.True(Find<PauseWindow>().IsOpen);
-                Assert.False(Find<InGameWindow>().IsOpen);
+                Assert.True(IsOpen(Find<PauseWindow>()));
+                Assert.False(IsOpen(Find<InGameWindow>()));
                 Assert.False(Get("HUD").activeSelf);
                 Assert.Equal(0f, Time.timeScale);
 
                 session.Run("press Button_Settings");
-                Assert.True(Find<SettingsWindow>().IsOpen);
+                Assert.True(IsOpen(Find<SettingsWindow>()));
                 session.Run("press Button_Back");
-                Assert.True(Find<PauseWindow>().IsOpen);
+                Assert.True(IsOpen(Find<PauseWindow>()));
 
                 session.Run("press Button_ResumeGame");
                 Assert.Equal(GameState.Play, State);
@@ -106,7 +106,7 @@ namespace Game.Tests
                 Assert.Equal("0/3", Get<UnityEngine.UI.Text>("TopMenu_KillAll(Clone)/countText").text);
 
                 session.Run("press Button_PauseGame", "press Button_GoMenu", "wait 0.1");
-                Assert.True(Find<MainMenuWindow>().IsOpen);
+                Assert.True(IsOpen(Find<MainMenuWindow>()));
                 Assert.Equal(1f, Time.timeScale);
             }
         }

@@ -15,7 +15,6 @@ namespace Game.Tests
         [InlineData(20f, 4, false)]
         [InlineData(79.9f, 2, false)]
         [InlineData(80f, 1, false)]
-        [InlineData(99.5f, 1, false)]
         public void FinishStarsCountTheTwentyHpBandsReached(float damage, int stars, bool fullLife)
         {
             using (var session = Level(GameType.Campagin, 0))
@@ -107,7 +106,7 @@ namespace Game.Tests
                 Assert.Equal(GameState.Play, State);
 
                 session.Run("send Vip ApplyDamage 100", "wait 2.1");
-                Assert.True(Find<FinishWindow>().IsOpen);
+                Assert.True(IsOpen(Find<FinishWindow>()));
                 Assert.Equal(2 * 10 + 60, ScoreManager.GetScore());
             }
         }

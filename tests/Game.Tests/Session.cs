@@ -81,6 +81,9 @@ namespace Game.Tests
 
         public static bool Active(string path) { return Get(path).activeSelf; }
 
+        /// <summary>A window is open while its CanvasGroup shows.</summary>
+        public static bool IsOpen(WindowPopup window) { return window.GetComponent<CanvasGroup>().alpha > 0f; }
+
         /// <summary>How many markers of that name the minimap shows.</summary>
         public static int Markers(string name) { return Get("Minimap/World").transform.Cast<Transform>().Count(t => t.name == name && t.gameObject.activeSelf); }
 
