@@ -1,9 +1,9 @@
-// Stand-in for the Unity engine: the Random class (seedable random numbers), plain math with no engine behind it.
+// Stand-in for the Unity engine: the Random class, plain math with no engine behind it.
 namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random s_Rng = new System.Random();
+        static readonly System.Random s_Rng = new System.Random();
 
         // 0..1 with both ends reachable.
         public static float value => s_Rng.Next(0, (1 << 24) + 1) / (float)(1 << 24);
