@@ -426,6 +426,7 @@ namespace Host
             exit.gameObject.SetActive(false);
             data.targetAliases = 2;
             data.OnSaveAllAliased.AddListener(() => exit.gameObject.SetActive(true));
+            Npc("Ally", TypeNPC.Alias, TypeMinimapMarker.Alias, new Vector3(0f, 0f, 15f));
         }
 
         static void TimerTarget(LevelData_TimerTarget data)

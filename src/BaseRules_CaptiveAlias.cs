@@ -84,6 +84,18 @@ public class BaseRules_CaptiveAlias : BaseRules
                     {
                         Singleton<GameplayManager>.Instance.ChangeGameState(GameState.GameOver);
                     }
+                    // A captive killed before being freed leaves one fewer to free, which may
+                    // complete the freeing stage.
+                    else if (npc.TypeNpc == TypeNPC.AliasCaptive)
+                    {
+                        totalCapitiveAlias--;
+                        topMenu.UpdateInfo_State1(uncapitiveAlias, totalCapitiveAlias);
+                        if (uncapitiveAlias >= totalCapitiveAlias && level.OnSaveAllAliased != null)
+                        {
+                            isAllAliasesUncapitive = true;
+                            level.OnSaveAllAliased.Invoke();
+                        }
+                    }
                     break;
                 }
             case TypeNPC.Enemy:

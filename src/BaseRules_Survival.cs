@@ -145,12 +145,12 @@ public class BaseRules_Survival : BaseRules
         SingletonPrefab<AchievementCounterManager>.Instance.OnKillingEnemies(counterLevel.countKilled_enemies);
 
         var lastScore = SingletonPrefab<LevelManager>.Instance.GetScoreForLevel(SingletonPrefab<LevelManager>.Instance.SelectedLevel, GameType.Survival);
-        // Records are stored again and the leaderboard is updated only when this run beats the
-        // stored score for the level.
+        // The best records are stored again and the leaderboard is updated only when this run
+        // beats the stored score for the level.
         if (scoreForAdd > lastScore)
         {
-            SingletonPrefab<LevelManager>.Instance.RecordTimeLevel = counterLevel.timeGame;
-            SingletonPrefab<LevelManager>.Instance.RecordKillingEnemies = counterLevel.countKilled_enemies;
+            SingletonPrefab<LevelManager>.Instance.RecordTimeLevel = Mathf.Max(SingletonPrefab<LevelManager>.Instance.RecordTimeLevel, counterLevel.timeGame);
+            SingletonPrefab<LevelManager>.Instance.RecordKillingEnemies = Mathf.Max(SingletonPrefab<LevelManager>.Instance.RecordKillingEnemies, counterLevel.countKilled_enemies);
             // Leaderboard numbering is the selected level index plus one.
             CyneVik.Utils.GpGames.ReportLeaderboardScore(SingletonPrefab<LevelManager>.Instance.SelectedLevel + 1, scoreForAdd, null, null);
         }

@@ -12,8 +12,8 @@ public class ChooseLanguageWindow : WindowPopup
     public Toggle ptToggle;
 
     /// <summary>
-    /// A saved language wins over the device culture; with no supported device culture the choice
-    /// is forced to "en", overwriting any saved code.
+    /// A saved language wins over the device culture; with no saved code and no supported device
+    /// culture the choice is "en".
     /// </summary>
     private void Awake()
     {
@@ -28,10 +28,11 @@ public class ChooseLanguageWindow : WindowPopup
         }
         else
         {
-            LanguageManager.Instance.defaultLanguage = "en";
-            LanguageManager.Instance.ChangeLanguage("en");
+            var langCode = PlayerPrefsX.GetString("SET_LANGUAGE_CODE", "en");
+            LanguageManager.Instance.defaultLanguage = langCode;
+            LanguageManager.Instance.ChangeLanguage(langCode);
 
-            PlayerPrefsX.SetString("SET_LANGUAGE_CODE", "en");
+            PlayerPrefsX.SetString("SET_LANGUAGE_CODE", langCode);
         }
 
         // Only one toggle is switched on, matching the stored code; an unlisted code leaves all

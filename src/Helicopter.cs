@@ -101,9 +101,9 @@ public class Helicopter : MonoBehaviour
 
         if (transform.position.y < maxY)
         {
-            // Scaling by mass makes the lift acceleration the same for any Rigidbody mass. Lift is
-            // only added below maxY.
-            rigidbody.AddRelativeForce(Vector3.up * force * rigidbody.mass);
+            // Scaling by mass makes the lift acceleration the same for any Rigidbody mass, and by the
+            // frame's time the same at any frame rate. Lift is only added below maxY.
+            rigidbody.AddRelativeForce(Vector3.up * force * rigidbody.mass * Time.deltaTime, ForceMode.Impulse);
         }
 
         // With maxY 20, this is true above a height of 10.
@@ -112,7 +112,6 @@ public class Helicopter : MonoBehaviour
         if (isHeight)
         {
             transform.LookAt(CurrentWaypointPos);
-            transform.rotation = Quaternion.FromToRotation(transform.position, CurrentWaypointPos);
         }
 
         if (DistanceNextWaypoint < 10)

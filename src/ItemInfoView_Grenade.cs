@@ -98,8 +98,9 @@ public class ItemInfoView_Grenade : ItemInfoView
                     if (ScoreManager.HasScore(baseItem.priceUnlock))
                     {
                         // Money is taken before unlocking, and the item is equipped straight away
-                        // in the same click.
+                        // in the same click, in place of the grenade type equipped before.
                         ScoreManager.ClaimScore(baseItem.priceUnlock);
+                        SingletonPrefab<InventoryManager>.Instance.TakeOffAll(baseItem.inventoryType);
                         baseItem.Unlock();
                         SingletonPrefab<InventoryManager>.Instance.Equip(baseItem);
                         slotInventory.CurrentItem = baseItem;

@@ -5,8 +5,7 @@ public class LocalizationManager : Singleton<LocalizationManager>
 {
     private void Awake()
     {
-        // The saved language wins; the device language is used only when nothing is saved and the
-        // device culture is supported.
+        // The saved language wins; else the device language when it is supported, else English.
         SmartCultureInfo deviceCulture = LanguageManager.Instance.GetDeviceCultureIfSupported();
 
         if (deviceCulture != null)
@@ -17,9 +16,9 @@ public class LocalizationManager : Singleton<LocalizationManager>
         }
         else     // Default language
         {
-            // Unsupported device culture always forces English, even if a language was saved.
-            LanguageManager.Instance.defaultLanguage = "en";
-            LanguageManager.Instance.ChangeLanguage("en");
+            string lngCode = PlayerPrefsX.GetString("SET_LANGUAGE_CODE", "en");
+            LanguageManager.Instance.defaultLanguage = lngCode;
+            LanguageManager.Instance.ChangeLanguage(lngCode);
         }
     }
 

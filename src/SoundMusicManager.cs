@@ -157,7 +157,7 @@ public class SoundMusicManager : SingletonPrefab<SoundMusicManager>
         {
             i += step * Time.deltaTime;
             currentAudoSourceMusic.volume = Mathf.Lerp(start, end, i);
-            yield return new WaitForSeconds(step * Time.deltaTime);
+            yield return null;
         }
     }
 

@@ -81,8 +81,10 @@ namespace UnityEngine
         public float mass { get => m_Mass; set => m_Mass = value; }
 
         // Nothing moves.
-        public void AddRelativeForce(Vector3 force) { }
+        public void AddRelativeForce(Vector3 force, ForceMode mode) { }
     }
+
+    public enum ForceMode { Impulse = 1 }
 
     public struct RaycastHit
     {

@@ -113,10 +113,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J9_GrenadesBuyOneThenBuyUpToTheLimitOfNine()
+        public void J9_GrenadesBuyOneThenBuyUpToTheLimitOfNineAndAnUnlockedTypeReplacesTheEquippedOne()
         {
             using (var session = Inventory("key W"))
             {
+                PlayerPrefs.SetInt(Vars.COMPLETE_LEVEL_CAMPAGIN, 1);
                 session.Run("press Slot_Grenade", "press Store_Grenade/SlotShop(Clone)/showItemInfoButton",
                     "press GrenadeInfo/equipTakeOffButton", "press GrenadeInfo/buyOneButton");
                 Assert.Equal((9950, "2", "350 $"), (ScoreManager.GetScore(), Text("GrenadeInfo/countBoughtText"), Text("GrenadeInfo/priceMaxValueText")));
@@ -127,6 +128,9 @@ namespace Game.Tests
 
                 session.Run("click InventoryItemInfoWindow.Button_Back", "click InventoryStoreWindow.Button_Back");
                 Assert.Equal("9", Text("Slot_Grenade/counterGrenadeText"));
+
+                session.Run("press Slot_Grenade", "press Store_Grenade/SlotShop(Clone)#1/showItemInfoButton", "press GrenadeInfo/unlockButton");
+                Assert.Equal(new[] { "grenade_smoke" }, InventoryManager.Instance.playerEquips.Where(i => i.inventoryType == InventoryType.Grenade).Select(i => i.id));
             }
         }
     }

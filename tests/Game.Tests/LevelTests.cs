@@ -209,7 +209,9 @@ namespace Game.Tests
             }
             using (var session = Level(GameType.Campagin, 5))
             {
-                session.Run("send Captive1 ApplyDamage 100", "wait 2.1");
+                session.Run("send Captive1 ApplyDamage 100", "send Captive2 ActivateObject");
+                Assert.True(Get("ExitZone").activeSelf);
+                session.Run("send Ally ApplyDamage 100", "wait 2.1");
                 AssertGameOver();
             }
         }

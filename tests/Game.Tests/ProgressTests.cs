@@ -123,7 +123,7 @@ namespace Game.Tests
 
         [Theory]
         [InlineData("de-DE", null, "en", "English")]
-        [InlineData("de-DE", "ru", "en", "English")]
+        [InlineData("de-DE", "ru", "ru", "Russian")]
         [InlineData("ru-RU", null, "ru", "Russian")]
         [InlineData("zh-CN", null, "zh-CN", "Chinese")]
         [InlineData("ko-KR", "pt", "pt", "Portuguese")]

@@ -105,7 +105,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void HelicopterRotorSpinsUpWhileDrivenAndStopsAfterExit()
+        public void HelicopterRotorSpinsUpWhileDrivenStopsAfterExitAndTheHelicopterFacesItsWaypointUpHigh()
         {
             using (var session = Level(GameType.Campagin, 0))
             {
@@ -119,6 +119,10 @@ namespace Game.Tests
                 yaw = rotor.eulerAngles.y;
                 session.Run("wait 0.01");
                 Assert.Equal(yaw, rotor.eulerAngles.y, 2);
+
+                Get("Helicopter").transform.position = new Vector3(20f, 12f, 20f);
+                session.Run("wait 0.01");
+                Assert.InRange(Vector3.Angle(Get("Helicopter").transform.forward, new Vector3(0f, 3f, 40f)), 0f, 0.1f);
             }
         }
 

@@ -67,7 +67,7 @@ namespace Game.Tests
         [InlineData(1000f, 10f, 30f, 30, false)]
         [InlineData(1000f, 2f, 0f, 30 + 20, true)]
         [InlineData(1f, 10f, 0f, 30 + 20, true)]
-        public void SurvivalRecordsEarnTwentyEachAndReachTheLeaderboardOnlyAboveTheStoredScore(float time, float kills, float stored, int score, bool reported)
+        public void SurvivalRecordsEarnTwentyEachReachTheLeaderboardOnlyAboveTheStoredScoreAndKeepTheBest(float time, float kills, float stored, int score, bool reported)
         {
             using (var session = Level(GameType.Survival, 0))
             {
@@ -77,6 +77,7 @@ namespace Game.Tests
                 session.Run("wait 5.2", "send Enemy(Clone) ApplyDamage 100", "send Enemy(Clone) ApplyDamage 100", "send Enemy(Clone) ApplyDamage 100", "send Player ApplyDamage 100", "wait 2.1");
                 Assert.Equal(score, ScoreManager.GetScore());
                 Assert.Equal(reported, Remembered("social: ReportScore LEADERBOARD_TEST1_ID " + score));
+                Assert.True(LevelManager.Instance.RecordTimeLevel >= time && LevelManager.Instance.RecordKillingEnemies == Math.Max(kills, 3f));
             }
         }
 
