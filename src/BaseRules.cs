@@ -28,7 +28,7 @@ public abstract class BaseRules : MonoBehaviour
     {
         // Full health, within 0.1 of 100, also counts the full-life achievement, even when the
         // result is discarded.
-        if (System.Math.Abs(hpLevelLeft - 100) < 0.1f)
+        if (System.Math.Abs(hpLevelLeft - GameSettings.MAX_HP) < 0.1f)
         {
             SingletonPrefab<AchievementCounterManager>.Instance.OnCompleteLevelFullLife();
         }
@@ -36,7 +36,7 @@ public abstract class BaseRules : MonoBehaviour
         int countStar = 0;
         float condition = 20f;
 
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < GameSettings.MAX_STARS_FOR_LEVEL; i++)
         {
             if (hpLevelLeft > i * condition)
                 countStar++;

@@ -117,14 +117,14 @@ public class BaseRules_BombDiffuse : BaseRules {
 
         // 10 points per bomb and per enemy plus the level's coins; for example, 2 bombs, 5 kills
         // and 30 coins gives 100.
-        int scoreForLevel = counterLevel.countBomb_Diffuse * 10 + counterLevel.countKilled_enemies * 10 + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
+        int scoreForLevel = counterLevel.countBomb_Diffuse * GameRewarded.PER_BOMB_DIFFUSE + counterLevel.countKilled_enemies * GameRewarded.PER_KILLED_ENENY + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
 
         bool isRecord = counterLevel.timeGame < SingletonPrefab<LevelManager>.Instance.RecordTimeLevel;
         if (isRecord)
         {
             // A beaten record earns 20 more points only when the stored record is at least -1.
             if(SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1)
-                scoreForLevel += 20;
+                scoreForLevel += GameRewarded.PER_RECORD_TIME_LEVEL;
             SingletonPrefab<LevelManager>.Instance.RecordTimeLevel = counterLevel.timeGame;
         }
 

@@ -117,13 +117,13 @@ public class BaseRules_BombPlant : BaseRules {
 
         // Scored like defusal: 10 points per bomb planted and per enemy killed, plus the level's
         // coins.
-        int scoreForLevel = counterLevel.countBomb_Placing * 10 + counterLevel.countKilled_enemies * 10 + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
+        int scoreForLevel = counterLevel.countBomb_Placing * GameRewarded.PER_BOMB_PLANTED + counterLevel.countKilled_enemies * GameRewarded.PER_KILLED_ENENY + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
 
         bool isRecord = counterLevel.timeGame < SingletonPrefab<LevelManager>.Instance.RecordTimeLevel;
         if (isRecord)
         {
             if (SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1)
-                scoreForLevel += 20;
+                scoreForLevel += GameRewarded.PER_RECORD_TIME_LEVEL;
             SingletonPrefab<LevelManager>.Instance.RecordTimeLevel = counterLevel.timeGame;
         }
 

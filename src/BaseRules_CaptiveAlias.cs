@@ -139,13 +139,13 @@ public class BaseRules_CaptiveAlias : BaseRules
     {
         yield return new WaitForSeconds(Singleton<GameplayManager>.Instance.delayBeforeFinish);
         // Example: 3 saved and 4 enemies killed with 50 awarded coins gives 75 + 40 + 50 = 165.
-        var scoreForLevel = (counterLevel.countSaving_aliases * 25) + (counterLevel.countKilled_enemies * 10) + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
+        var scoreForLevel = (counterLevel.countSaving_aliases * GameRewarded.PER_SAVING_ALIAS) + (counterLevel.countKilled_enemies * GameRewarded.PER_KILLED_ENENY) + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
         // A record needs a strictly shorter time than the stored record.
         var isRecord = counterLevel.timeGame < SingletonPrefab<LevelManager>.Instance.RecordTimeLevel;
         if (isRecord)
         {
             // The 20-point record bonus is added only when the stored record is -1 or more.
-            if(SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1) scoreForLevel += 20;
+            if(SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1) scoreForLevel += GameRewarded.PER_RECORD_TIME_LEVEL;
             SingletonPrefab<LevelManager>.Instance.RecordTimeLevel = counterLevel.timeGame;
         }
         SingletonPrefab<AchievementCounterManager>.Instance.OnKillingEnemies(counterLevel.countKilled_enemies);

@@ -116,13 +116,13 @@ public class BaseRules_Hostages : BaseRules
     {
         yield return new WaitForSeconds(Singleton<GameplayManager>.Instance.delayBeforeFinish);
         // Example: 2 hostages and 5 enemies with 30 awarded coins gives 40 + 50 + 30 = 120.
-        int scoreGained = (counterLevel.countSaving_hostage * 20) + (counterLevel.countKilled_enemies * 10) + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
+        int scoreGained = (counterLevel.countSaving_hostage * GameRewarded.PER_SAVING_HOSTAGE) + (counterLevel.countKilled_enemies * GameRewarded.PER_KILLED_ENENY) + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
         // A strictly faster time than the stored record counts as a new record.
         var isRecord = counterLevel.timeGame < SingletonPrefab<LevelManager>.Instance.RecordTimeLevel;
         if (isRecord)
         {
             // The 20-point bonus is paid only when the stored record is -1 or more.
-            if (SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1) scoreGained += 20;
+            if (SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1) scoreGained += GameRewarded.PER_RECORD_TIME_LEVEL;
             SingletonPrefab<LevelManager>.Instance.RecordTimeLevel = counterLevel.timeGame;
         }
         SingletonPrefab<AchievementCounterManager>.Instance.OnKillingEnemies(counterLevel.countKilled_enemies);

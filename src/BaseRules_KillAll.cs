@@ -100,13 +100,13 @@ public class BaseRules_KillAll : BaseRules
     {
         yield return new WaitForSeconds(Singleton<GameplayManager>.Instance.delayBeforeFinish);
         // Example: 12 kills with 40 awarded coins gives 120 + 40 = 160, before any record bonus.
-        int scoreGained = (counterLevel.countKilled_enemies * 10) + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
+        int scoreGained = (counterLevel.countKilled_enemies * GameRewarded.PER_KILLED_ENENY) + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
         // A record needs a strictly shorter time than the stored one.
         var isRecord = counterLevel.timeGame < SingletonPrefab<LevelManager>.Instance.RecordTimeLevel;
         if (isRecord)
         {
             // The 20-point bonus is given only when the stored record is -1 or more.
-            if (SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1) scoreGained += 20;
+            if (SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1) scoreGained += GameRewarded.PER_RECORD_TIME_LEVEL;
             SingletonPrefab<LevelManager>.Instance.RecordTimeLevel = counterLevel.timeGame;
         }
 

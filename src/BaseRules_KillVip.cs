@@ -109,11 +109,11 @@ public class BaseRules_KillVip : BaseRules
     {
         yield return new WaitForSeconds(Singleton<GameplayManager>.Instance.delayBeforeFinish);
         // Example: 6 kills with 25 awarded coins gives 60 + 25 = 85, before any record bonus.
-        int scoreGained = counterLevel.countKilled_enemies * 10 + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
+        int scoreGained = counterLevel.countKilled_enemies * GameRewarded.PER_KILLED_ENENY + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
         var isRecord = counterLevel.timeGame < SingletonPrefab<LevelManager>.Instance.RecordTimeLevel;
         if (isRecord)
         {
-            if (SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1) scoreGained += 20;
+            if (SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1) scoreGained += GameRewarded.PER_RECORD_TIME_LEVEL;
             SingletonPrefab<LevelManager>.Instance.RecordTimeLevel = counterLevel.timeGame;
         }
         SingletonPrefab<AchievementCounterManager>.Instance.OnKillingEnemies(counterLevel.countKilled_enemies);

@@ -127,18 +127,17 @@ public class BaseRules_Survival : BaseRules
         // Here a longer time and more kills beat the record, unlike the other modes.
         var isRecordTime = counterLevel.timeGame > SingletonPrefab<LevelManager>.Instance.RecordTimeLevel;
         var isRecordKilling = counterLevel.countKilled_enemies > SingletonPrefab<LevelManager>.Instance.RecordKillingEnemies;
-        int scoreGained = counterLevel.countKilled_enemies * 10; 
         // Only the kill score counts; no awarded coins are added in this mode, and each record
         // adds 20.
-        int scoreForAdd = scoreGained;
+        int scoreForAdd = counterLevel.countKilled_enemies * GameRewarded.PER_KILLED_ENENY;
         if (isRecordTime)
         {
-            scoreForAdd += 20;
+            scoreForAdd += GameRewarded.PER_RECORD_TIME_LEVEL;
             SingletonPrefab<LevelManager>.Instance.RecordTimeLevel = counterLevel.timeGame;
         }
         if (isRecordKilling)
         {
-            scoreForAdd += 20;
+            scoreForAdd += GameRewarded.PER_RECORD_ENEMY_KILLING_LEVEL;
             SingletonPrefab<LevelManager>.Instance.RecordKillingEnemies = counterLevel.countKilled_enemies;
         }
 
@@ -155,7 +154,7 @@ public class BaseRules_Survival : BaseRules
             CyneVik.Utils.GpGames.ReportLeaderboardScore(SingletonPrefab<LevelManager>.Instance.SelectedLevel + 1, scoreForAdd, null, null);
         }
         // Survival always shows five stars, whatever HP is left.
-        Singleton<BaseUIController>.Instance.FinishWindow.Open(GetStatisticLevelModel(isRecordTime, isRecordKilling), 5, scoreForAdd);
+        Singleton<BaseUIController>.Instance.FinishWindow.Open(GetStatisticLevelModel(isRecordTime, isRecordKilling), GameSettings.MAX_STARS_FOR_LEVEL, scoreForAdd);
     }
 
     public override IEnumerator OnGameOver()

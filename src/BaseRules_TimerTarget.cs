@@ -113,12 +113,12 @@ public class BaseRules_TimerTarget : BaseRules
         // No more enemies come once the time is up.
         level.waveManager.StopAllCoroutines();
         yield return new WaitForSeconds(Singleton<GameplayManager>.Instance.delayBeforeFinish);
-        int scoreGained = counterLevel.countKilled_enemies * 10 + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
+        int scoreGained = counterLevel.countKilled_enemies * GameRewarded.PER_KILLED_ENENY + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
         // Every win takes the same time, so the record is the kills.
         var isRecord = counterLevel.countKilled_enemies > SingletonPrefab<LevelManager>.Instance.RecordKillingEnemies;
         if (isRecord)
         {
-            scoreGained += 20;
+            scoreGained += GameRewarded.PER_RECORD_ENEMY_KILLING_LEVEL;
             SingletonPrefab<LevelManager>.Instance.RecordKillingEnemies = counterLevel.countKilled_enemies;
         }
         SingletonPrefab<AchievementCounterManager>.Instance.OnKillingEnemies(counterLevel.countKilled_enemies);

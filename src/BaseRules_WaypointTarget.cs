@@ -76,11 +76,11 @@ public class BaseRules_WaypointTarget : BaseRules
     public override IEnumerator OnFinish()
     {
         yield return new WaitForSeconds(Singleton<GameplayManager>.Instance.delayBeforeFinish);
-        int scoreGained = counterLevel.countKilled_enemies * 10 + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
+        int scoreGained = counterLevel.countKilled_enemies * GameRewarded.PER_KILLED_ENENY + SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.awardedCoins;
         var isRecord = counterLevel.timeGame < SingletonPrefab<LevelManager>.Instance.RecordTimeLevel;
         if (isRecord)
         {
-            if (SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1) scoreGained += 20;
+            if (SingletonPrefab<LevelManager>.Instance.RecordTimeLevel >= -1) scoreGained += GameRewarded.PER_RECORD_TIME_LEVEL;
             SingletonPrefab<LevelManager>.Instance.RecordTimeLevel = counterLevel.timeGame;
         }
         SingletonPrefab<AchievementCounterManager>.Instance.OnKillingEnemies(counterLevel.countKilled_enemies);

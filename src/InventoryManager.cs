@@ -256,6 +256,6 @@ public class InventoryManager : SingletonPrefab<InventoryManager>
             absorb += playerEquips[i].absorbationProcentValue;
         }
         // Absorption is capped at 100 (60 + 55 gives 100); weight has no cap.
-        return Math.Min(absorb, 100);
+        return Math.Min(absorb, GameSettings.MAX_AP);
     }
 }

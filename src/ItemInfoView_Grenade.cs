@@ -133,7 +133,7 @@ public class ItemInfoView_Grenade : ItemInfoView
             // Grenades left to buy under the limit of 9. Example: 4 bought gives 5 left. It is
             // captured when the view is built, so the handlers rely on the refresh at the end of
             // each click.
-            int totalLeft = 9 - SingletonPrefab<InventoryManager>.Instance.GetBoughtGrenadeBy(baseItem.inGameItemType);
+            int totalLeft = InventoryManager.MAX_GREANDE_EACH_TYPE - SingletonPrefab<InventoryManager>.Instance.GetBoughtGrenadeBy(baseItem.inGameItemType);
 
             for (int i = 0; i < buyOneButtonTexts.Length; i++)
             {
@@ -213,7 +213,7 @@ public class ItemInfoView_Grenade : ItemInfoView
             .ToString();
         maxTotalTitleText.text =
             string.Format("{0}:", LanguageManager.Instance.GetTextValue("Inventory.Stats.Grenade.MaxTotal"));
-        maxTotalText.text = 9.ToString();
+        maxTotalText.text = InventoryManager.MAX_GREANDE_EACH_TYPE.ToString();
         weightTitleText.text =
             string.Format("{0}:", LanguageManager.Instance.GetTextValue("Inventory.Stats.Grenade.Weight"));
         weightText.text = item.weight.ToString();

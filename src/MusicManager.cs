@@ -79,14 +79,14 @@ public class MusicManager : Singleton<MusicManager>
         float volume;
         if (active)
         {
-            volume = -11;
+            volume = AudioMixerVars.MUSIC_NORMAL;
         }
         else
         {
-            volume = -80;
+            volume = AudioMixerVars.MUTE;
         }
 
-        musicMixer.audioMixer.SetFloat("musicVolume", volume);
+        musicMixer.audioMixer.SetFloat(AudioMixerVars.KEY_MUSIC_VOLUME, volume);
         for (int i = 0; i < toggleSpriteses.Length; i++)
         {
             toggleSpriteses[i].UpdateView(active);

@@ -21,7 +21,7 @@ public class PlayerStat : MonoBehaviour {
         {
             // Clamped to 0..100 before the UI hears it, so a heal of 150 shows and stores 100 and
             // damage past zero stores 0.
-            hp = Mathf.Clamp(value, 0, 100);
+            hp = Mathf.Clamp(value, 0, GameSettings.MAX_HP);
             Singleton<BaseUIController>.Instance.HealthStatsView.OnChange(hp);
         }
     }
@@ -36,7 +36,7 @@ public class PlayerStat : MonoBehaviour {
         set
         {
             // Same 0..100 clamp as HP, so armour never goes negative or above 100.
-            ap = Mathf.Clamp(value,0,100);
+            ap = Mathf.Clamp(value,0,GameSettings.MAX_AP);
             Singleton<BaseUIController>.Instance.ArmorStatsView.OnChange(ap);
         }
     }
@@ -121,9 +121,9 @@ public class PlayerStat : MonoBehaviour {
 
     public float GetSpeedSprint()
     {
-        // Sprint speed drops 0.057142857 per unit of equipped weight from a base of 9; for
-        // example, a weight of 35 gives 9 - 2 = 7, and a weight above about 157.5 turns it
-        // negative.
-        return 9 - 0.057142857f * SingletonPrefab<InventoryManager>.Instance.GetTotalWeightEquip();
+        // Sprint speed drops from the maximum of 9 to the minimum of 5 as the equipped weight
+        // goes from 0 to 70, about 0.057 per unit; for example, a weight of 35 gives 9 - 2 = 7,
+        // and a weight above about 157.5 turns it negative.
+        return GameSettings.MAX_SPRINT_SPEED - (GameSettings.MAX_SPRINT_SPEED - GameSettings.MIN_SPRINT_SPEED) / GameSettings.MAX_WEIGHT_EQUIP * SingletonPrefab<InventoryManager>.Instance.GetTotalWeightEquip();
     }
 }

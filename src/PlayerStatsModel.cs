@@ -21,8 +21,8 @@ public class PlayerStatsModel : MonoBehaviour
         if (view != null)
         {
             // Player Stats
-            playerHp = 100;
-            playerStamina = 100;
+            playerHp = GameSettings.MAX_HP;
+            playerStamina = GameSettings.DEFAULT_STAMINA;
             playerEquipWeights = InventoryManager.Instance.GetTotalWeightEquip();
             playerArmor = InventoryManager.Instance.GetDamageAbsorbPercent();
             view.UpdateView(this);

@@ -85,7 +85,7 @@ public class SoundManager : Singleton<SoundManager>
 
         // -80 dB is the mixer's floor and acts as silence; 4 dB is the level used when sound is
         // on.
-        soundMixer.audioMixer.SetFloat("soundVolume", soundState ? 4f : -80f);
+        soundMixer.audioMixer.SetFloat(AudioMixerVars.KEY_SOUND_VOLUME, soundState ? AudioMixerVars.SOUND_NORMAL : AudioMixerVars.MUTE);
 
         for (int i = 0; i < sfxToggles.Length; i++)
         {
