@@ -113,7 +113,7 @@ public class BaseRules_CaptiveAlias : BaseRules
         {
             typeStats = TypeStats.TimeLevel,
             countText = CyneVik.ActionShooter.Utils.FormatTime(counterLevel.timeGame),
-            isRecord = arguments != null && arguments.Length > 0 ? arguments[0] : false,
+            isRecord = arguments != null && arguments.Length > 0 && arguments[0],
         });
         model.Add(new CompleteStatisticLineModel()
         {

@@ -90,7 +90,7 @@ public class BaseRules_Hostages : BaseRules
         {
             typeStats = TypeStats.TimeLevel,
             countText = CyneVik.ActionShooter.Utils.FormatTime(counterLevel.timeGame),
-            isRecord = arguments != null && arguments.Length > 0? arguments[0] : false,
+            isRecord = arguments != null && arguments.Length > 0 && arguments[0],
         });
         model.Add(new CompleteStatisticLineModel()
         {

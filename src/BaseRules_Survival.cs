@@ -104,13 +104,13 @@ public class BaseRules_Survival : BaseRules
         {
             typeStats = TypeStats.TimeLevel,
             countText = CyneVik.ActionShooter.Utils.FormatTime(counterLevel.timeGame),
-            isRecord = arguments != null && arguments.Length >= 2 ? arguments[0] : false,
+            isRecord = arguments != null && arguments.Length >= 2 && arguments[0],
         });
         model.Add(new CompleteStatisticLineModel()
         {
             typeStats = TypeStats.EnemiesKilling,
             countText = counterLevel.countKilled_enemies.ToString(),
-            isRecord = arguments != null && arguments.Length >= 2 ? arguments[1] : false,
+            isRecord = arguments != null && arguments.Length >= 2 && arguments[1],
         });
         return model;
     }

@@ -82,19 +82,19 @@ public class FallingTime : MonoBehaviour
     {
         if(Singleton<GameplayManager>.Instance.gameState == GameState.Play)
         {
-            int currentIndexState;
+            StateFalling nextState;
 
             // Each change flips to the opposite state.
             if(currentState == StateFalling.Fall)
             {
-                currentIndexState = (int)StateFalling.Stay;
+                nextState = StateFalling.Stay;
             } else {
-                currentIndexState = (int)StateFalling.Fall;
+                nextState = StateFalling.Fall;
             }
 
             if(Time.time >= nextChangeStateTime)
             {
-                ChangeStateTarget((StateFalling)currentIndexState, durationChangeState);
+                ChangeStateTarget(nextState, durationChangeState);
 
                 // With an extra delay set, waits alternate between delayBtwState and
                 // additionDelayAfterStateChange; isFallingAfterFirst chooses which comes first.

@@ -28,7 +28,7 @@ public class GameplayManager : Singleton<GameplayManager>
     void Awake()
     {
         //== текущий уровень игры
-        CurrentLevel = FindObjectOfType<LevelData>() ?? (LevelData)Instantiate(SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.levelGamePrefab, Vector3.zero, Quaternion.identity);
+        CurrentLevel = FindObjectOfType<LevelData>() ?? Instantiate(SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.levelGamePrefab, Vector3.zero, Quaternion.identity);
         //== очищаем вверхнее меню
         Singleton<BaseUIController>.Instance.TopMenuRoot.transform.ClearTransform();
 

@@ -10,7 +10,7 @@ public class HealthStatsView : MonoBehaviour {
 	//*A method to change the text and slider to stat's current value when the current value of stat changes.
 	public void OnChange(float value) {
 		// RoundToInt rounds halves to even, so 2.5 shows as 2.
-		hpSlider.value = (int)Mathf.RoundToInt(value);
+		hpSlider.value = Mathf.RoundToInt(value);
 		// The text is read back from the slider, so it shows the value after the slider clamps it
 		// to its min and max.
 		valueText.text = hpSlider.value.ToString();

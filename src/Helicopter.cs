@@ -71,8 +71,7 @@ public class Helicopter : MonoBehaviour
     {
         get
         {
-            var distance = Utils.Distance2D(transform.position, NextWaypointPos);
-            return distance;
+            return Utils.Distance2D(transform.position, NextWaypointPos);
         }
     }
 

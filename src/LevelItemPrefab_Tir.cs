@@ -26,7 +26,7 @@ public class LevelItemPrefab_Tir : LevelItemPrefab {
 		// An empty description leaves the text blank instead of showing a pair of empty quotes.
 		if (!string.IsNullOrEmpty(desc)) {
 			StringBuilder builder = new StringBuilder();
-			builder.AppendFormat("\"{0}\"", LevelManager.Instance.levelStore.tirList[indexLevel].GetDescription(false));
+			builder.AppendFormat("\"{0}\"", desc);
 			levelDescription.text = builder.ToString();
 		} else {
 			levelDescription.text = string.Empty;

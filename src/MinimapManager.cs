@@ -71,10 +71,10 @@ public class MinimapManager : Singleton<MinimapManager>
 	{
 		MarkerViewData markerViewData = GetViewData(typeMarker);
 		if (markerViewData != null) {
-			GameObject markerObj = GameObject.Instantiate(markerViewData.prefabMarker, worldContainer, false) as GameObject;
+			GameObject markerObj = GameObject.Instantiate(markerViewData.prefabMarker, worldContainer, false);
 			markerObj.transform.localPosition = Vector3.zero;
 			markerObj.transform.localScale = Vector3.one;
-			GameObject arrowObj = GameObject.Instantiate(markerViewData.prefabArrow, worldContainer, false) as GameObject;
+			GameObject arrowObj = GameObject.Instantiate(markerViewData.prefabArrow, worldContainer, false);
 			arrowObj.transform.localPosition = Vector3.zero;
 			arrowObj.transform.localScale = Vector3.one;
 			arrowObj.SetActive(false);
@@ -163,7 +163,7 @@ public class MinimapManager : Singleton<MinimapManager>
 				if(IsNeedRotateMarker(markerModels[i]))
 				{
 					// Turns by the yaw difference, so an object facing the player's way gets zero.
-					markerModels[i].markerTrans.localRotation = Quaternion.AngleAxis(markerModels[i].worldTrans.rotation.eulerAngles.y - playerTransform.transform.rotation.eulerAngles.y, -transform.forward);
+					markerModels[i].markerTrans.localRotation = Quaternion.AngleAxis(markerModels[i].worldTrans.rotation.eulerAngles.y - playerTransform.rotation.eulerAngles.y, -transform.forward);
 				}
 
 				ArrowRotation(markerModels[i]);
@@ -176,18 +176,18 @@ public class MinimapManager : Singleton<MinimapManager>
 		// Squared lengths are compared to avoid a square root.
 		float SQRLengMarker = markerModel.markerTrans.localPosition.sqrMagnitude;
 		if (SQRLengMarker > RadiusMap * RadiusMap) {
-			(markerModel.markerTrans).gameObject.SetActive(false);
-			(markerModel.arrowTrans).gameObject.SetActive(true);
+			markerModel.markerTrans.gameObject.SetActive(false);
+			markerModel.arrowTrans.gameObject.SetActive(true);
 			// Vector2.Angle is unsigned, 0 to 180; negating it for the left side covers the full
 			// circle. With up along y, a marker at (-50, 0) gives -90.
 			float angle = Vector2.Angle(transform.up, markerModel.markerTrans.localPosition);
 			if (markerModel.markerTrans.localPosition.x < 0) angle = -angle;
-            (markerModel.arrowTrans).localRotation = Quaternion.AngleAxis(angle, -transform.forward);
+            markerModel.arrowTrans.localRotation = Quaternion.AngleAxis(angle, -transform.forward);
 		}
 		else
         {
-            (markerModel.markerTrans).gameObject.SetActive(true);
-			(markerModel.arrowTrans).gameObject.SetActive(false);
+            markerModel.markerTrans.gameObject.SetActive(true);
+			markerModel.arrowTrans.gameObject.SetActive(false);
 		}
 	}
 	

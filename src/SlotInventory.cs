@@ -112,9 +112,9 @@ public class SlotInventory : MonoBehaviour
         {
             if (allItems[i].inventoryType == this.inventoryType)
             {
-                var t = (SlotShop)Instantiate(slotShopPrefab, storeContainer, false);
-                t.Init(allItems[i], this);
-                slotsShop.Add(t);
+                var slotShop = Instantiate(slotShopPrefab, storeContainer, false);
+                slotShop.Init(allItems[i], this);
+                slotsShop.Add(slotShop);
             }
         }
     }

@@ -37,7 +37,7 @@ public class SupportTools
     /// </summary>
     public static GameObject AddChild(GameObject parent, GameObject child)
     {
-        GameObject clone = GameObject.Instantiate(child) as GameObject;
+        GameObject clone = GameObject.Instantiate(child);
         return AddChild(parent.transform, clone.transform);
     }
 

@@ -45,7 +45,7 @@ public class WeatherManager : MonoBehaviour
 				if(weathers[i].weatherType == WeatherType.Rain)
 				{
 					// Parented to the main camera 4 units ahead, so it moves with the view.
-					GameObject weatherrObj = GameObject.Instantiate(weathers[i].prefabWeather, UnityEngine.Camera.main.transform, false) as GameObject;
+					GameObject weatherrObj = GameObject.Instantiate(weathers[i].prefabWeather, UnityEngine.Camera.main.transform, false);
 					weatherrObj.transform.localPosition = new Vector3(0, 0, 4);
 				}
 				

@@ -36,7 +36,7 @@ public class WeightedRandomizer<T>
 
         // Walking the sorted list, the roll is reduced by each weight until it falls inside one:
         // weights 1 and 3 with a roll of 2 skip the first (2 becomes 1) and pick the second.
-        int itemWeightIndex = WeightedRandomizer<T>._random.Next(0, totalSum);
+        int itemWeightIndex = _random.Next(0, totalSum);
         T selected = weights[weights.Count - 1].Key;
 
         foreach (var pair in weights)

@@ -19,7 +19,7 @@ namespace CyneVik.ActionShooter
         {
             float deg = (Mathf.Atan2(reflectVector.y, reflectVector.x) * 180f) / Mathf.PI;
             // Shifting by 180 maps atan2's -180..180 into 0..360 for the band checks.
-            deg = deg += 180f;
+            deg += 180f;
 
             var shotLine1 = new Vector2(0 + offset, 360 - offset);
             var shotLine2 = new Vector2(90 - offset, 90 + offset);
@@ -42,7 +42,7 @@ namespace CyneVik.ActionShooter
             deg -= 180f;
 
             // calculate radiant
-            Vector3 convertedVector = new Vector3(Mathf.Cos(Mathf.Deg2Rad * (deg)), Mathf.Sin(Mathf.Deg2Rad * (deg)), 0);
+            Vector3 convertedVector = new Vector3(Mathf.Cos(Mathf.Deg2Rad * deg), Mathf.Sin(Mathf.Deg2Rad * deg), 0);
 
             return convertedVector;
         }
