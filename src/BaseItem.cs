@@ -92,7 +92,7 @@ public class BaseItem
     /// Items are equal by id alone, whatever their other fields.
     /// </summary>
     public override bool Equals(object obj) {
-        BaseItem obj2 = obj as BaseItem;
-        return obj2 != null && this.id == obj2.id;
+        BaseItem other = obj as BaseItem;
+        return other != null && this.id == other.id;
     }
 }

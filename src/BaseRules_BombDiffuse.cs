@@ -32,12 +32,12 @@ public class BaseRules_BombDiffuse : BaseRules {
         if (LevelManager.GameType == GameType.Campagin || LevelManager.GameType == GameType.Survival)
         {
             string description = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription();
-            string descriptionFirst = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription(true);
+            string fullDescription = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription(true);
 
-            // Play starts at once unless the mission window has a first-time description; that
-            // window is then expected to switch state.
-            if (!string.IsNullOrEmpty(descriptionFirst))
-                Singleton<BaseUIController>.Instance.MissionInfoWindow.OpenWindow(description, descriptionFirst);
+            // Play starts at once unless the level has a full description; the mission window is
+            // then expected to switch state.
+            if (!string.IsNullOrEmpty(fullDescription))
+                Singleton<BaseUIController>.Instance.MissionInfoWindow.OpenWindow(description, fullDescription);
             else
                 Singleton<GameplayManager>.Instance.ChangeGameState(GameState.Play);
         }

@@ -32,10 +32,10 @@ public class BaseRules_BombPlant : BaseRules {
         if (LevelManager.GameType == GameType.Campagin || LevelManager.GameType == GameType.Survival)
         {
             string description = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription();
-            string descriptionFirst = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription(true);
+            string fullDescription = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription(true);
 
-            if (!string.IsNullOrEmpty(descriptionFirst))
-                Singleton<BaseUIController>.Instance.MissionInfoWindow.OpenWindow(description, descriptionFirst);
+            if (!string.IsNullOrEmpty(fullDescription))
+                Singleton<BaseUIController>.Instance.MissionInfoWindow.OpenWindow(description, fullDescription);
             else
                 Singleton<GameplayManager>.Instance.ChangeGameState(GameState.Play);
         }

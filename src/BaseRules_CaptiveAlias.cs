@@ -39,14 +39,14 @@ public class BaseRules_CaptiveAlias : BaseRules
         counterLevel = new CounterLevel();
 
         topMenu.UpdateInfo_State1(uncapitiveAlias, totalCapitiveAlias);
-        // In campaign or survival play, the mission window opens only when the second description
+        // In campaign or survival play, the mission window opens only when the full description
         // is non-empty; otherwise play starts at once.
         if (LevelManager.GameType == GameType.Campagin || LevelManager.GameType == GameType.Survival)
         {
             var description = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription(false);
-            var description_2 = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription(true);
-            if (!string.IsNullOrEmpty(description_2))
-                Singleton<BaseUIController>.Instance.MissionInfoWindow.OpenWindow(description, description_2);
+            var fullDescription = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription(true);
+            if (!string.IsNullOrEmpty(fullDescription))
+                Singleton<BaseUIController>.Instance.MissionInfoWindow.OpenWindow(description, fullDescription);
             else
                 Singleton<GameplayManager>.Instance.ChangeGameState(GameState.Play);
         }

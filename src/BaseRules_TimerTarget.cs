@@ -31,9 +31,9 @@ public class BaseRules_TimerTarget : BaseRules
         if (LevelManager.GameType == GameType.Campagin || LevelManager.GameType == GameType.Survival)
         {
             var description = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription(false);
-            var description_2 = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription(true);
-            if (!string.IsNullOrEmpty(description_2))
-                Singleton<BaseUIController>.Instance.MissionInfoWindow.OpenWindow(description, description_2);
+            var fullDescription = SingletonPrefab<LevelManager>.Instance.SelectedLevelStoreData.GetDescription(true);
+            if (!string.IsNullOrEmpty(fullDescription))
+                Singleton<BaseUIController>.Instance.MissionInfoWindow.OpenWindow(description, fullDescription);
             else
                 Singleton<GameplayManager>.Instance.ChangeGameState(GameState.Play);
         }

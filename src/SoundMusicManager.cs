@@ -165,11 +165,11 @@ public class SoundMusicManager : SingletonPrefab<SoundMusicManager>
         float volume,
         AudioClip audioClip, bool loop, bool playNow, bool playOnAwake, bool destroyAfterFinished)
     {
-        GameObject go2 = new GameObject(audioName);
-        go2.transform.position = go.transform.position;
-        go2.transform.rotation = go.transform.rotation;
-        go2.transform.parent = go.transform;
-        AudioSource audioSource = go2.AddComponent<AudioSource>();
+        GameObject audioObject = new GameObject(audioName);
+        audioObject.transform.position = go.transform.position;
+        audioObject.transform.rotation = go.transform.rotation;
+        audioObject.transform.parent = go.transform;
+        AudioSource audioSource = audioObject.AddComponent<AudioSource>();
         audioSource.minDistance = minDistance;
         audioSource.maxDistance = maxDistance;
         audioSource.volume = volume;
@@ -186,11 +186,11 @@ public class SoundMusicManager : SingletonPrefab<SoundMusicManager>
         {
             if (audioClip)
             {
-                Destroy(go2, audioClip.length);
+                Destroy(audioObject, audioClip.length);
             }
             else
             {
-                Destroy(go2);
+                Destroy(audioObject);
             }
         }
 
@@ -198,11 +198,11 @@ public class SoundMusicManager : SingletonPrefab<SoundMusicManager>
         // go.
         if (go.transform.Find("All Audio Sources"))
         {
-            go2.transform.SetParent(go.transform.Find("All Audio Sources"));
+            audioObject.transform.SetParent(go.transform.Find("All Audio Sources"));
         }
         else
         {
-            go2.transform.SetParent(go.transform, false);
+            audioObject.transform.SetParent(go.transform, false);
         }
 
         return audioSource;

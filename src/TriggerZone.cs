@@ -116,9 +116,9 @@ public class TriggerZone : MonoBehaviour
     {
         // The zone is drawn from its collider's bounds size, so the object needs a Collider
         // component.
-        Collider cx = GetComponent<Collider>();
+        Collider zoneCollider = GetComponent<Collider>();
 		Gizmos.color = Color.red;
 
-        Gizmos.DrawWireCube(transform.position, cx.bounds.size);
+        Gizmos.DrawWireCube(transform.position, zoneCollider.bounds.size);
     }
 }
