@@ -18,22 +18,11 @@ public class ChooseLanguageWindow : WindowPopup
     private void Awake()
     {
         var culture = LanguageManager.Instance.GetDeviceCultureIfSupported();
-        if (culture != null)
-        {
-            var langCode = PlayerPrefsX.GetString("SET_LANGUAGE_CODE", culture.languageCode);
-            LanguageManager.Instance.defaultLanguage = langCode;
-            LanguageManager.Instance.ChangeLanguage(langCode);
+        var langCode = PlayerPrefsX.GetString("SET_LANGUAGE_CODE", culture != null ? culture.languageCode : "en");
+        LanguageManager.Instance.defaultLanguage = langCode;
+        LanguageManager.Instance.ChangeLanguage(langCode);
 
-            PlayerPrefsX.SetString("SET_LANGUAGE_CODE", langCode);
-        }
-        else
-        {
-            var langCode = PlayerPrefsX.GetString("SET_LANGUAGE_CODE", "en");
-            LanguageManager.Instance.defaultLanguage = langCode;
-            LanguageManager.Instance.ChangeLanguage(langCode);
-
-            PlayerPrefsX.SetString("SET_LANGUAGE_CODE", langCode);
-        }
+        PlayerPrefsX.SetString("SET_LANGUAGE_CODE", langCode);
 
         // Only one toggle is switched on, matching the stored code; an unlisted code leaves all
         // six off.
