@@ -89,12 +89,7 @@ public class BaseRules_CaptiveAlias : BaseRules
                     else if (npc.TypeNpc == TypeNPC.AliasCaptive)
                     {
                         totalCapitiveAlias--;
-                        topMenu.UpdateInfo_State1(uncapitiveAlias, totalCapitiveAlias);
-                        if (uncapitiveAlias >= totalCapitiveAlias && level.OnSaveAllAliased != null)
-                        {
-                            isAllAliasesUncapitive = true;
-                            level.OnSaveAllAliased.Invoke();
-                        }
+                        UpdateFreeingStage();
                     }
                     break;
                 }
@@ -163,10 +158,15 @@ public class BaseRules_CaptiveAlias : BaseRules
     public void UncapitiveAlias(AI alias)
     {
         uncapitiveAlias++;
+        UpdateFreeingStage();
+    }
+
+    private void UpdateFreeingStage()
+    {
         topMenu.UpdateInfo_State1(uncapitiveAlias, totalCapitiveAlias);
 
-        // Freeing the last captive raises the all-freed flag when the level has an OnSaveAllAliased
-        // event.
+        // Once every captive still alive is free, the all-freed flag is raised when the level has an
+        // OnSaveAllAliased event.
         if (uncapitiveAlias >= totalCapitiveAlias && level.OnSaveAllAliased != null)
         {
             isAllAliasesUncapitive = true;
