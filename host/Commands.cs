@@ -166,7 +166,7 @@ namespace Host
             output.WriteLine("state: " + (gameplay != null ? gameplay.gameState.ToString() : menu != null ? "menu " + menu.menuState : "-")
                 + ", time scale " + Time.timeScale.ToString(CultureInfo.InvariantCulture)
                 + ", coins " + ScoreManager.GetScore() + ", total score " + ScoreManager.GetTotalScore()
-                + ", soundVolume " + Mixer("soundVolume") + ", musicVolume " + Mixer("musicVolume")
+                + ", soundVolume " + Mixer(AudioMixerVars.KEY_SOUND_VOLUME) + ", musicVolume " + Mixer(AudioMixerVars.KEY_MUSIC_VOLUME)
                 + ", AudioListener.volume " + AudioListener.volume.ToString(CultureInfo.InvariantCulture));
         }
 
